@@ -17,6 +17,12 @@ namespace LansaFen
 
 		public readonly CebalFlash m_cebalFlash;
 
+		public CebalInterface()
+		{
+			m_cebalSniffer = new CebalSniffer();
+			m_cebalFlash = new CebalFlash();
+		}
+
 		private unsafe void Cleanup()
 		{
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Ossia.Osi.Cebal.Native;
 
 #pragma warning disable 436
 

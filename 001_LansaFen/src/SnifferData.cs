@@ -1,4 +1,5 @@
 using System;
+using Ossia.Osi.Cebal.Native;
 
 namespace LansaFen
 {

@@ -3,8 +3,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO.Pipes;
 
-using Logging;
-using MsgBox;
+using GaldaRo.Logging;
 
 namespace GaldaRo
     {

@@ -69,9 +69,10 @@ namespace GaldaRo
                 sum += chkSum;
             }
 
+            // An odd last byte is the high byte of a word padded with zero.
             if ((data.Length % 2) != 0)
             {
-                sum += data[data.Length - 1];
+                sum += (UInt32)(data[data.Length - 1] << 8);
             }
 
             // Folds the carries back in, and two folds are enough. Example: 0x2FFFE becomes 0x2 +
@@ -347,4 +348,280 @@ namespace GaldaRo
         public static int UdpHdrLen = 8;
 
     }  //UdpHdr
+
+    /// <summary>
+    /// Header fields are stored in network byte order. The properties convert to and from host
+    /// order.
+    /// </summary>
+    class Ipv4Hdr : ProtocolHdr
+    {
+        #region Private member attributes
+
+        // the ipv4 header
+        private Byte ipVersion;
+        private Byte ipLen;             // header length in bytes
+        private Byte ipTtl;
+        private Byte ipProtocol;
+        private UInt16 ipOffset;        // flags and fragment offset
+        private UInt16 ipTotalLen;
+        private IPAddress ipSrcAddr;
+        private IPAddress ipDestAddr;
+
+        #endregion
+
+        public Ipv4Hdr()
+        {
+            ipVersion = 4;
+            ipLen = (Byte)Ipv4HdrLen;
+            ipTtl = 0;
+            ipProtocol = 0;
+            ipOffset = 0;
+            ipTotalLen = 0;
+            ipSrcAddr = IPAddress.Any;
+            ipDestAddr = IPAddress.Any;
+        }
+
+        #region Get Accessors and Set Mutators
+
+        public Byte Version
+        {
+            get { return ipVersion; }
+            set { ipVersion = value; }
+        }
+
+        // the header length in bytes, a multiple of 4
+        public Byte Len
+        {
+            get { return ipLen; }
+            set { ipLen = value; }
+        }
+
+        public Byte Ttl
+        {
+            get { return ipTtl; }
+            set { ipTtl = value; }
+        }
+
+        public Byte Protocol
+        {
+            get { return ipProtocol; }
+            set { ipProtocol = value; }
+        }
+
+        // bytes need to be flipped when retrieving and setting based on endian mode for the machine's CPU
+        public UInt16 Offset
+        {
+            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.ipOffset); }
+            set { ipOffset = (UInt16)IPAddress.HostToNetworkOrder((Int16)value); }
+        }
+
+        // bytes need to be flipped when retrieving and setting based on endian mode for the machine's CPU
+        public UInt16 TotalLen
+        {
+            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.ipTotalLen); }
+            set { ipTotalLen = (UInt16)IPAddress.HostToNetworkOrder((Int16)value); }
+        }
+
+        public IPAddress SrcAddr
+        {
+            get { return ipSrcAddr; }
+            set { ipSrcAddr = value; }
+        }
+
+        public IPAddress DestAddr
+        {
+            get { return ipDestAddr; }
+            set { ipDestAddr = value; }
+        }
+
+        #endregion
+
+        #region Public IPv4 Methods
+
+        /// <summary>
+        /// This method takes in a payload byte array, and creates the IPv4
+        /// header, with its header checksum, followed by the payload.
+        /// </summary>
+        public override byte[] GetProtocolPktBytes(byte[] data)
+        {
+            // Len header bytes; any past the 20 fixed ones stay zero
+            byte[] ipv4Data = new byte[ipLen + data.Length];
+
+            // temporay relative data buffer we will use for copying
+            byte[] tmpData = null;
+
+            // version in the high nibble, header length in 32-bit words in the low one
+            ipv4Data[0] = (Byte)((ipVersion << 4) | (ipLen / 4));
+
+            // type of service
+            ipv4Data[1] = 0;
+
+            // total length
+            tmpData = BitConverter.GetBytes(ipTotalLen);
+            Array.Copy(tmpData, 0, ipv4Data, 2, tmpData.Length);
+
+            // identification - bytes 4 and 5 stay 0
+
+            // flags and fragment offset
+            tmpData = BitConverter.GetBytes(ipOffset);
+            Array.Copy(tmpData, 0, ipv4Data, 6, tmpData.Length);
+
+            ipv4Data[8] = ipTtl;
+            ipv4Data[9] = ipProtocol;
+
+            // header checksum - bytes 10 and 11 stay 0 until it is computed
+
+            tmpData = ipSrcAddr.GetAddressBytes();
+            Array.Copy(tmpData, 0, ipv4Data, 12, tmpData.Length);
+
+            tmpData = ipDestAddr.GetAddressBytes();
+            Array.Copy(tmpData, 0, ipv4Data, 16, tmpData.Length);
+
+            // The checksum covers the header only, with its own field zero. ComputeChksum
+            // returns the big-endian word as a host value, so it is written high byte first.
+            UInt16 chkSum = ComputeChksum(ipv4Data, 0, ipLen);
+            ipv4Data[10] = (Byte)(chkSum >> 8);
+            ipv4Data[11] = (Byte)(chkSum & 0xFF);
+
+            // copy the payload after the header
+            Array.Copy(data, 0, ipv4Data, ipLen, data.Length);
+
+            return ipv4Data;
+        }
+
+        #endregion
+
+        // member attributes
+        public static int Ipv4HdrLen = 20;
+
+    }  //Ipv4Hdr
+
+    /// <summary>
+    /// Header fields are stored in network byte order. The properties convert to and from host
+    /// order.
+    /// </summary>
+    class Ipv6Hdr : ProtocolHdr
+    {
+        #region Private member attributes
+
+        // the ipv6 header
+        private Byte ipVersion;
+        private Byte ipTrafficClass;
+        private UInt32 ipFlow;          // 20-bit flow label
+        private UInt16 ipPayloadLen;
+        private Byte ipNextHdr;
+        private Byte ipHopLimit;
+        private IPAddress ipSrcAddr;
+        private IPAddress ipDestAddr;
+
+        #endregion
+
+        public Ipv6Hdr()
+        {
+            ipVersion = 6;
+            ipTrafficClass = 0;
+            ipFlow = 0;
+            ipPayloadLen = 0;
+            ipNextHdr = 0;
+            ipHopLimit = 0;
+            ipSrcAddr = IPAddress.IPv6Any;
+            ipDestAddr = IPAddress.IPv6Any;
+        }
+
+        #region Get Accessors and Set Mutators
+
+        public Byte Version
+        {
+            get { return ipVersion; }
+            set { ipVersion = value; }
+        }
+
+        public Byte TrafficClass
+        {
+            get { return ipTrafficClass; }
+            set { ipTrafficClass = value; }
+        }
+
+        public UInt32 Flow
+        {
+            get { return ipFlow; }
+            set { ipFlow = value; }
+        }
+
+        // bytes need to be flipped when retrieving and setting based on endian mode for the machine's CPU
+        public UInt16 PayloadLen
+        {
+            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.ipPayloadLen); }
+            set { ipPayloadLen = (UInt16)IPAddress.HostToNetworkOrder((Int16)value); }
+        }
+
+        public Byte NextHdr
+        {
+            get { return ipNextHdr; }
+            set { ipNextHdr = value; }
+        }
+
+        public Byte HopLimit
+        {
+            get { return ipHopLimit; }
+            set { ipHopLimit = value; }
+        }
+
+        public IPAddress SrcAddr
+        {
+            get { return ipSrcAddr; }
+            set { ipSrcAddr = value; }
+        }
+
+        public IPAddress DestAddr
+        {
+            get { return ipDestAddr; }
+            set { ipDestAddr = value; }
+        }
+
+        #endregion
+
+        #region Public IPv6 Methods
+
+        /// <summary>
+        /// This method takes in a payload byte array, and creates the IPv6
+        /// header followed by the payload. IPv6 has no header checksum.
+        /// </summary>
+        public override byte[] GetProtocolPktBytes(byte[] data)
+        {
+            byte[] ipv6Data = new byte[Ipv6HdrLen + data.Length];
+
+            // temporay relative data buffer we will use for copying
+            byte[] tmpData = null;
+
+            // version 4 bits, traffic class 8 bits and flow label 20 bits, in network order
+            UInt32 verClassFlow = ((UInt32)ipVersion << 28) | ((UInt32)ipTrafficClass << 20) | (ipFlow & 0xFFFFF);
+            tmpData = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((Int32)verClassFlow));
+            Array.Copy(tmpData, 0, ipv6Data, 0, tmpData.Length);
+
+            // payload length
+            tmpData = BitConverter.GetBytes(ipPayloadLen);
+            Array.Copy(tmpData, 0, ipv6Data, 4, tmpData.Length);
+
+            ipv6Data[6] = ipNextHdr;
+            ipv6Data[7] = ipHopLimit;
+
+            tmpData = ipSrcAddr.GetAddressBytes();
+            Array.Copy(tmpData, 0, ipv6Data, 8, tmpData.Length);
+
+            tmpData = ipDestAddr.GetAddressBytes();
+            Array.Copy(tmpData, 0, ipv6Data, 24, tmpData.Length);
+
+            // copy the payload after the header
+            Array.Copy(data, 0, ipv6Data, Ipv6HdrLen, data.Length);
+
+            return ipv6Data;
+        }
+
+        #endregion
+
+        // member attributes
+        private static int Ipv6HdrLen = 40;
+
+    }  //Ipv6Hdr
 }

@@ -161,8 +161,8 @@ namespace MidaDor
                 myDevice.trimTrailBytesTotal = myDevice.chipData.trimTrailBytes;
                 // Only 802.15.4 and proprietary radios take a register file. Other radio types
                 // keep whatever register data the device already holds.
-                if ((myDevice.chipData.radioType == CebalShared.RadioType.Radio_15_4) ||
-                    (myDevice.chipData.radioType == CebalShared.RadioType.Radio_Prop))
+                if ((myDevice.chipData.radioType == CebalShared.RadioType.Registers16_8) ||
+                    (myDevice.chipData.radioType == CebalShared.RadioType.Registers8_8))
                 {
                     // Open The Parameter Register File Parser
                     try

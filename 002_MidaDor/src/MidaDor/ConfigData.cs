@@ -8,7 +8,6 @@ using Ref = System.Reflection;
 using Gdi = System.Drawing;
 
 using CebalManaged = LansaFen;
-using LibpcapInterface;
 
 namespace MidaDor
 {

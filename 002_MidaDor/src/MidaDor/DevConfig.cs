@@ -343,8 +343,8 @@ namespace MidaDor
                         // optional, set tool tip
                         toolTip.SetToolTip(btnConfigDisplayOnly, strToolTipDisplayOnly);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_154G:
-                    case CebalShared.RadioType.SysConfig_RadioType_154:
+                    case CebalShared.RadioType.Registers16_8:
+                    case CebalShared.RadioType.Registers8_8:
                         btnConfigRegisters = new System.Windows.Forms.Button();
                         this.btnConfigRegisters.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
                         this.btnConfigRegisters.Location = new System.Drawing.Point(825, 42);
@@ -361,7 +361,7 @@ namespace MidaDor
                         if (deviceList[dev].registers.fileName != string.Empty)
                             UpdateCfgRegsButton(dev, MidaDor.deviceList, deviceList[dev].registers.fileName, btnConfigRegisters);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_ZB:
+                    case CebalShared.RadioType.IE802_15_4__2_4GHz:
                         cbConfigChannel = new System.Windows.Forms.ComboBox();
                         this.cbConfigChannel.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
                         this.cbConfigChannel.FormattingEnabled = true;
@@ -403,7 +403,7 @@ namespace MidaDor
                         this.cbConfigChannel.SelectedIndexChanged += new System.EventHandler(this.cbConfigChannel_SelectedIndexChanged);
                         this.cbConfigChannel.TextChanged += new System.EventHandler(this.cb_TextChanged);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_BLE:
+                    case CebalShared.RadioType.BLE:
                         btnConfigBle = new System.Windows.Forms.Button();
                         this.btnConfigBle.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
                         this.btnConfigBle.Location = new System.Drawing.Point(825, 42);
@@ -477,14 +477,14 @@ namespace MidaDor
                     default:
                         tLPDeviceConfig.Controls.Add(btnConfigDisplayOnly, 6, row);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_154G:
-                    case CebalShared.RadioType.SysConfig_RadioType_154:
+                    case CebalShared.RadioType.Registers16_8:
+                    case CebalShared.RadioType.Registers8_8:
                         tLPDeviceConfig.Controls.Add(btnConfigRegisters, 6, row);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_ZB:
+                    case CebalShared.RadioType.IE802_15_4__2_4GHz:
                         tLPDeviceConfig.Controls.Add(cbConfigChannel, 6, row);
                         break;
-                    case CebalShared.RadioType.SysConfig_RadioType_BLE:
+                    case CebalShared.RadioType.BLE:
                         tLPDeviceConfig.Controls.Add(btnConfigBle, 6, row);
                         break;
                 } // switch
@@ -764,14 +764,14 @@ namespace MidaDor
             switch (deviceList[deviceNum].chipData.radioType)
             {
                 default:
-                case CebalShared.RadioType.SysConfig_RadioType_154G:
-                case CebalShared.RadioType.SysConfig_RadioType_154:
+                case CebalShared.RadioType.Registers16_8:
+                case CebalShared.RadioType.Registers8_8:
                     btnReg = (Button)tLPDeviceConfig.GetControlFromPosition(ColumnConfigure, row);
                     break;
-                case CebalShared.RadioType.SysConfig_RadioType_ZB:
+                case CebalShared.RadioType.IE802_15_4__2_4GHz:
                    cb = (ComboBox)tLPDeviceConfig.GetControlFromPosition(ColumnConfigure, row);
                    break;
-                case CebalShared.RadioType.SysConfig_RadioType_BLE:
+                case CebalShared.RadioType.BLE:
                    btnBle = (Button)tLPDeviceConfig.GetControlFromPosition(ColumnConfigure, row);
                    break;
             } // switch radioType
@@ -906,7 +906,8 @@ namespace MidaDor
         {
             this.SetScrollState(1, true);
             this.SetScrollState(4, true);
-            // Clears the form's context menu once it has loaded.
+            // The select menu moves from the form to the device table, where a right click opens it.
+            tLPDeviceConfig.ContextMenuStrip = this.ContextMenuStrip;
             this.ContextMenuStrip = null;
         }
 

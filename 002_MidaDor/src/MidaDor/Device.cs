@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-using CebalShared;
+using LansaFen;
 
 namespace MidaDor
     {
@@ -102,7 +102,7 @@ namespace MidaDor
             device.chipData.id = 0;
             // A reset device defaults to the RfStudio radio type until identification fills in
             // chipData.
-            device.chipData.radioType = LansaFen.CebalShared.RadioType.RfStudio;
+            device.chipData.radioType = LansaFen.CebalShared.RadioType.Registers16_8;
             device.chipData.time = 0;
             device.chipData.revBits = false;
             device.chipData.trailBytesNoRev = 0;

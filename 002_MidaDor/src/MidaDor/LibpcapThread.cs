@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using GaldaRo;
 using GaldaRo.Logging;
-using LibpcapInterface;
+using static MidaDor.LibpcapInterface;
 
 namespace MidaDor
 {

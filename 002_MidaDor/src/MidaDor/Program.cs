@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Ossia.Osi.Cebal.Native;
 using GaldaRo;
-using GaldaRo.TransactionMgr;
 
 namespace MidaDor
 {
@@ -35,17 +34,17 @@ namespace MidaDor
 
            if (cmdLineArgs.FindArg(cmdArgRunTest))
            {
-              runMode |= MidaDor.SharedAppObjs.RunMode.RUN_TEST;
+              runMode |= SharedAppObjs.RunMode.RUN_TEST;
            }
 
            if (cmdLineArgs.FindArg(cmdArgAutoStart))
            {
-              runMode |= MidaDor.SharedAppObjs.RunMode.AUTO_START;
+              runMode |= SharedAppObjs.RunMode.AUTO_START;
            }
 
            if (cmdLineArgs.FindArg(cmdArgResetCfg))
            {
-              runMode |= MidaDor.SharedAppObjs.RunMode.RESET_CFG;
+              runMode |= SharedAppObjs.RunMode.RESET_CFG;
            }
 
            Process[] processCol = Process.GetProcessesByName("MidaDor");

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using GaldaRo;
+using Logging = GaldaRo.Logging;
 
 namespace MidaDor
 {

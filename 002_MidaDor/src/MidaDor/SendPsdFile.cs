@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
-using CebalManaged;
 using GaldaRo;
 
 namespace MidaDor
@@ -68,7 +67,7 @@ namespace MidaDor
             // With serial output the chip cannot be changed, so the saved or default chip is the
             // one used.
             if (SharedAppObjs.dataOutType ==
-                SharedAppObjs.DataOutType.Serial)
+                SharedAppObjs.DataOutType.Socket)
                 cbChipId.Enabled = false;
             else
                 cbChipId.Enabled = true;

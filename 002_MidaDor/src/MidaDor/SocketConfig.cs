@@ -293,7 +293,7 @@ namespace MidaDor
                   // The MAC and target IP fields are only checked and saved in Stand Alone mode,
                   // matching the enable state set by SetMacAddrEnable and SetTargetIpEnable. In
                   // any other mode the stored values are left as they were.
-                  if ( mode == SharedAppObjs.SockSrvMode.StandAlone )
+                  if ( mode == SharedAppObjs.SockSrvMode.STAND_ALONE )
                   {
                      string macAddrByte1;
                      string macAddrByte2;
@@ -455,7 +455,7 @@ namespace MidaDor
          // them in that mode.
          SharedAppObjs.SockSrvMode mode = sharedAppObjs.GetSockSrvMode();
 
-         if ( mode == SharedAppObjs.SockSrvMode.StandAlone )
+         if ( mode == SharedAppObjs.SockSrvMode.STAND_ALONE )
          {
             tbMac1.Enabled = true;
             tbMac2.Enabled = true;
@@ -488,7 +488,7 @@ namespace MidaDor
       {
          SharedAppObjs.SockSrvMode mode = sharedAppObjs.GetSockSrvMode();
 
-         if ( mode == SharedAppObjs.SockSrvMode.StandAlone )
+         if ( mode == SharedAppObjs.SockSrvMode.STAND_ALONE )
          {
             tbTargetIp1.Enabled = true;
             tbTargetIp2.Enabled = true;
@@ -568,7 +568,7 @@ namespace MidaDor
       /// </summary>
       private void InitializeComponent()
       {
-         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( MidaDor.SocketConfig ) );
+         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( SocketConfig ) );
          this.gbPktDestInfo = new System.Windows.Forms.GroupBox();
          this.lblPortId = new System.Windows.Forms.Label();
          this.lblIpDot3 = new System.Windows.Forms.Label();

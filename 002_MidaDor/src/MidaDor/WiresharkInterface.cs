@@ -122,7 +122,7 @@ namespace MidaDor {
             /*
              * Pre-Build Device Info - Used with Error Messages
              */
-            if (SharedAppObjs.dataInType == SharedAppObjs.DataInType.SerialPort) {
+            if (SharedAppObjs.dataInType == SharedAppObjs.DataInType.Sniffer) {
                 // Built once here so each error message doesn't rebuild it.
                 string devNum = "[Device Num = " + myDevice.deviceNum.ToString() +
                     "]" + Environment.NewLine;
@@ -221,11 +221,12 @@ namespace MidaDor {
             // ZEP Version 2 Always Requires A ZBHeadder Between The UDP And ZigBee Payload
             // The ZBHeadder Is Used To Store Zigbee Channel, Extended Address etc.
             if ((sockSrvMode == SharedAppObjs.SockSrvMode.SERVER) ||
-                (sockSrvMode == SharedAppObjs.SockSrvMode.REMOTE)) {
+                (sockSrvMode == SharedAppObjs.SockSrvMode.REMOTE) ||
+                (sockSrvMode == SharedAppObjs.SockSrvMode.STAND_ALONE)) {
                 // Add 32 Bytes For The ZbHeader And Set Packet Size To Accomodate
                 // For The ZbHeader Bytes
                 if ((port == 17754) &&
-                    (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.UdpSend)) ||
+                    (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Socket)) ||
                     (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Pipe) && (LibpcapInterface.networkLayer == networkLayerIpv4)) ||
                     ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.File) && (LibpcapInterface.networkLayer == networkLayerIpv4)))
                     )
@@ -293,14 +294,15 @@ namespace MidaDor {
                 ConvertPacketTime(ref packetTime);
 
                 if ((sockSrvMode == SharedAppObjs.SockSrvMode.SERVER) ||
-                    (sockSrvMode == SharedAppObjs.SockSrvMode.REMOTE)) {
+                    (sockSrvMode == SharedAppObjs.SockSrvMode.REMOTE) ||
+                    (sockSrvMode == SharedAppObjs.SockSrvMode.STAND_ALONE)) {
                     /* Only Create A ZbHeader For Channel 17754 (ZEP Port) */
                     if (port == 17754) {
                         /*
                          * Add A ZBHeader When (1) Analyzing In Wireshark Or (2) Creating A Pipe Or File
                          * With The Matching Network Layer.
                          */
-                        if ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.UdpSend) ||
+                        if ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Socket) ||
                                 (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Pipe) && (LibpcapInterface.networkLayer == networkLayerIpv4))) ||
                                 ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.File) && (LibpcapInterface.networkLayer == networkLayerIpv4))
                             ) {
@@ -435,7 +437,7 @@ namespace MidaDor {
                 // suppresses the rest.
                 GuiMsgCallback.Invoke(GuiMsg.GuiMsgId.AutoStop, null);
             } else {
-                if (SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.UdpSend) {
+                if (SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Socket) {
                     // UDP output needs no timestamp; the socket sends the bytes as built.
                     bool udpSend = SharedAppObjs.udpSend.Send(wsDataBytes);
                     if (udpSend == false) {
@@ -478,7 +480,7 @@ namespace MidaDor {
         // Normalize Packet Times For Wireshark
         private void ConvertPacketTime(ref UInt64 packetTime) {
             // Check For CC2531ZNP Radio And Normalize Time
-            if (device.chipData.radioType == CebalShared.RadioType.CC2531ZNP) {
+            if (device.chipData.radioType == CebalShared.RadioType.IE802_15_4__2_4GHz) {
                 /*
                   *  packetTimeMsec = Lower 16 Bits Of The Packet Time
                   *  packetTimeEpoch = Packet Time Bits Above The Lower 16 Bits

@@ -227,26 +227,26 @@ namespace MidaDor {
                           // GetRadio writes radioType through ref, and a false return means the
                           // text was not recognised.
                           if (!localConfigData.GetRadio(radioNodeList[i].InnerText.Trim(), ref chipData.radioType)) {
-                            CebalShared.RadioType defRadioType = CebalShared.RadioType.Reg16Dat8;
+                            CebalShared.RadioType defRadioType = CebalShared.RadioType.Registers16_8;
                             retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                              xmlFileName,
                                                                              radioNodeList[i].InnerText.Trim(),
                                                                              defRadioType.ToString(),
                                                                              null,
                                                                              moduleName);
-                            chipData.radioType = CebalShared.RadioType.Reg16Dat8;
+                            chipData.radioType = CebalShared.RadioType.Registers16_8;
                             break;
                           }
                         }
                         catch (Exception error) {
-                          CebalShared.RadioType defRadioType = CebalShared.RadioType.Reg16Dat8;
+                          CebalShared.RadioType defRadioType = CebalShared.RadioType.Registers16_8;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            radioNodeList[i].InnerText.Trim(),
                                                                            defRadioType.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.radioType = CebalShared.RadioType.Reg16Dat8;
+                          chipData.radioType = CebalShared.RadioType.Registers16_8;
                         }
 
                         tagName = "Time";
@@ -423,16 +423,16 @@ namespace MidaDor {
         case CebalShared.RadioType.DisplayOnly:
           radioTypeDesc = startStr + "Display Only" + endStr;
           break;
-        case CebalShared.RadioType.Reg8Dat8:
+        case CebalShared.RadioType.Registers8_8:
           radioTypeDesc = startStr + "Registers 8 Bit Address And 8 Bit Data" + endStr;
           break;
-        case CebalShared.RadioType.Reg16Dat8:
+        case CebalShared.RadioType.Registers16_8:
           radioTypeDesc = startStr + "Registers 16 Bit Address And 8 Bit Data" + endStr;
           break;
-        case CebalShared.RadioType.Ieee802154_2dot4Ghz:
+        case CebalShared.RadioType.IE802_15_4__2_4GHz:
           radioTypeDesc = startStr + "IEEE 802.15.4 2.4Ghz" + endStr;
           break;
-        case CebalShared.RadioType.Ble:
+        case CebalShared.RadioType.BLE:
           radioTypeDesc = startStr + "BLE" + endStr;
           break;
         default:
