@@ -4,7 +4,7 @@ set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 cd "$ROOT"
 
-dotnet build tests/MidaDor.Tests/MidaDor.Tests.csproj -nologo -v q
+dotnet build tests/MidaDor.Tests/MidaDor.Tests.csproj -nologo -v q -clp:ErrorsOnly
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 OUT="$ROOT/tests/MidaDor.Tests/bin/Debug/net48"
 RESULTS="$OUT/results.xml"

@@ -419,7 +419,7 @@ namespace MidaDor
                 cbGetEnumEbsThread.Start(cbGetEnumEbsThreadData);
                 cbGetEnumEbsThread.Name = "CbGetEnumEbsThread";
                 Thread.Sleep(0);
-                while (cbGetEnumEbsThread.IsAlive == false) ; // Wait For Thread To Start
+                while ((cbGetEnumEbsThread.ThreadState & ThreadState.Unstarted) != 0) ; // Wait For Thread To Start
                 if (waitForData)
                 {
                     // Wait Here For The Data

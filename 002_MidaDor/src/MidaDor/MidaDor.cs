@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.IO.Pipes;
@@ -263,21 +264,30 @@ namespace MidaDor
             }
         }
 
+        /// <summary>
+        /// Entries of boards not found now are kept. The list is replaced, not changed in place, so
+        /// the default value stays empty.
+        /// </summary>
         private void SaveUserDevListSettings()
         {
+            StringCollection userSettings = new StringCollection();
+            foreach (string entry in Settings.Default.Dev_UserSettings)
+                userSettings.Add(entry);
+
             foreach (Device device in deviceList)
             {
                 string id = device.deviceId.ToString("X4");
-                for (int i = Settings.Default.Dev_UserSettings.Count - 1; i >= 0; i--)
+                for (int i = userSettings.Count - 1; i >= 0; i--)
                 {
-                    if (Settings.Default.Dev_UserSettings[i].Split(devSettingsDelimiter)[0] == id)
-                        Settings.Default.Dev_UserSettings.RemoveAt(i);
+                    if (userSettings[i].Split(devSettingsDelimiter)[0] == id)
+                        userSettings.RemoveAt(i);
                 }
-                Settings.Default.Dev_UserSettings.Add(string.Join(devSettingsDelimiter.ToString(), new string[] {
+                userSettings.Add(string.Join(devSettingsDelimiter.ToString(), new string[] {
                     id, device.userSelected.ToString(), device.channelNum.ToString(), device.registers.fileName,
                     device.registers.autoDetect15_4g.ToString(), device.ble.useInitAddr.ToString(),
                     dataUtils.GetStringFromBytes(device.ble.initAddr) }));
             }
+            Settings.Default.Dev_UserSettings = userSettings;
             Settings.Default.Save();
         }
 

@@ -68,13 +68,13 @@ namespace MidaDor
       processData.payloadLength = payloadLength;
       processData.wsInterface = wsInterface;
 
-      // The name is set after Start, and the busy loop below spins until the thread reports it is
-      // alive, so Process does not return before the task is running.
+      // The name is set after Start, and the busy loop below spins until the thread has started
+      // (it may already have ended), so Process does not return before the task is running.
       taskThread.Start(processData);
       taskThread.Name = moduleName;
 
       Thread.Sleep(0);
-      do { } while (taskThread.IsAlive != true);
+      do { } while ((taskThread.ThreadState & System.Threading.ThreadState.Unstarted) != 0);
 
       // This always returns true; failures are reported through PsdFileParserCompleteCallback and
       // message boxes instead.

@@ -17,5 +17,18 @@ namespace MidaDor.Properties
             }
             base.OnSettingsSaving(sender, e);
         }
+
+        /// <summary>
+        /// Mono's Reset keeps the saved values, so every setting is set back to its default here
+        /// and saved.
+        /// </summary>
+        public new void Reset()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = new SettingsPropertyValue(property).PropertyValue;
+            }
+            Save();
+        }
     }
 }
