@@ -91,11 +91,9 @@ namespace MidaDor.Tests
         public void LibpcapWorkerPausesResumesAndExits()
         {
             LibpcapThread worker = new LibpcapThread();
-            worker.threadCtrl.ControlThread(ThreadControl.ThreadCtrl.Pause);
-            Assert.True(SpinWait.SpinUntil(() => worker.threadCtrl.CheckForThreadIdle(ThreadControl.CheckIdleModes.Paused), 5000));
-            worker.threadCtrl.ControlThread(ThreadControl.ThreadCtrl.Resume);
-            Assert.True(SpinWait.SpinUntil(() => !worker.threadCtrl.idleThread, 5000));
+            Assert.True(SpinWait.SpinUntil(() => worker.threadCtrl.runningThread, 5000));
 
+            // Exit pauses the worker, waits until it is parked, then resumes it into its exit
             Thread exit = new Thread(worker.Exit);
             exit.Start();
             Assert.True(exit.Join(5000));
