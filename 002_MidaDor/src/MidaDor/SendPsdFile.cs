@@ -64,7 +64,7 @@ namespace MidaDor
             // assignment throw.
             if (!itemFound) cbChipId.SelectedIndex = 0;
 
-            // With serial output the chip cannot be changed, so the saved or default chip is the
+            // With socket output the chip cannot be changed, so the saved or default chip is the
             // one used.
             if (SharedAppObjs.dataOutType ==
                 SharedAppObjs.DataOutType.Socket)
@@ -205,7 +205,7 @@ namespace MidaDor
             // defined member.
             this.fileVersion = (FileVersion)cbFileVersion.SelectedIndex;
 
-            // This check applies only when output goes to the pipe. Serial output skips it.
+            // This check applies only when output goes to the pipe. Socket and file output skip it.
             if ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Pipe) &&
                 (!SharedAppObjs.pipe.GetPipeConnected()))
             {

@@ -96,7 +96,7 @@ namespace MidaDor {
         private bool udpPacketMode = true;
         private IPAddress udpAddr = IPAddress.Parse("192.168.1.3");
         /// <summary>
-        /// Filled only for serial port input; otherwise error messages carry no device details.
+        /// Filled only for sniffer input; otherwise error messages carry no device details.
         /// </summary>
         private string deviceInfo = "";			// Used only with Error Messages
 
