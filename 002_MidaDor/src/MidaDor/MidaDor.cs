@@ -55,7 +55,6 @@ namespace MidaDor
         /// One sniffer interface per started device, kept by device number.
         /// </summary>
         private Dictionary<int, CebalInterface> cebalInterfaces = new Dictionary<int, CebalInterface>();
-        private PsdFileParser psdFileParser = null;
         private bool psdSending = false;
         private SharedAppObjs.OutRunState outRunState = SharedAppObjs.OutRunState.CLOSED;
         private int devsSelected = 0;
@@ -392,7 +391,7 @@ namespace MidaDor
                 UpdatePacketsCallback(deviceNum, packets, deviceList);
             try
             {
-                BeginInvoke(new MethodInvoker(UpdateDisplay));
+                BeginInvoke(new MethodInvoker(delegate { tbPackets.Text = totalPackets.ToString(); }));
             }
             catch { }
         }
@@ -648,7 +647,7 @@ namespace MidaDor
             WiresharkInterface wsInterface = new WiresharkInterface();
             wsInterface.Init(device);
 
-            psdFileParser = new PsdFileParser();
+            PsdFileParser psdFileParser = new PsdFileParser();
             psdFileParser.PsdFileParserCompleteCallback = new PsdFileParser.PsdFileParserCompleteDelegate(PsdFileParserComplete);
             psdFileParser.Process(sendPsdFile.fileVersion, sendPsdFile.filename, sendPsdFile.payloadLength, wsInterface);
         }
