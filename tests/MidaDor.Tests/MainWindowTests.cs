@@ -139,6 +139,53 @@ namespace MidaDor.Tests
         }
 
         [Fact]
+        public void FileAfterAPipeLeftOpenGetsItsOwnHeaderAndThePipeCloses()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Boards("leftopen", "1001 0004", ThreePackets());
+                MidaDor win = Ui.NewWindow();
+                string file = TempFile("afterpipe.pcap");
+                try
+                {
+                    Settings.Default.Pipe_LeaveOpen = true;
+                    ShowDevices(win);
+                    Select(win, 0);
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    MemoryStream received = new MemoryStream();
+                    NamedPipeClientStream reader = new NamedPipeClientStream(".", "MidaDor", PipeDirection.In);
+                    Thread readThread = new Thread(() => { reader.Connect(5000); reader.CopyTo(received); });
+                    readThread.Start();
+                    Assert.True(Ui.Pump(() => State(win, "tbOutState") == "Open"));
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+
+                    // A second capture reaches the reader through the pipe still open
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 3));
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    Assert.Equal("Open", State(win, "tbOutState"));
+
+                    Settings.Default.File_FileName = file;
+                    Ui.ClickMenu(win, "tsmiOutFile");
+                    Assert.Equal("Closed", State(win, "tbOutState"));
+                    Assert.True(readThread.Join(5000));
+                    Assert.True(Packets.Pcap(received.ToArray()).Count >= 3);
+
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 3));
+                    Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    List<byte[]> packets = Packets.Pcap(File.ReadAllBytes(file));
+                    Assert.Equal(3, packets.Count);
+                    Assert.Equal(Packets.Hex(Beacon), Packets.Zep(Packets.Udp(packets[0]), 18, 0x1001, 1));
+                }
+                finally
+                {
+                    Ui.Close(win);
+                }
+            });
+        }
+
+        [Fact]
         public void SocketOutputSendsZepPacketsToTheAddress()
         {
             Ui.Run(() =>
@@ -242,7 +289,7 @@ namespace MidaDor.Tests
         {
             Ui.Run(() =>
             {
-                Ui.Boards("nofile", "1001 0004", ThreePackets());
+                Ui.Boards("nofile", "1001 0004", ThreePackets(), "1002 0004", ThreePackets());
                 MidaDor win = Ui.NewWindow();
                 try
                 {
@@ -250,11 +297,14 @@ namespace MidaDor.Tests
                     Ui.ClickMenu(win, "tsmiOutFile");
                     ShowDevices(win);
                     Select(win, 0);
+                    Select(win, 1);
                     Ui.Find<Button>(win, "btnStartStop").PerformClick();
 
-                    Assert.Contains("MidaDor Error - FileMgr", Ui.Boxes);
+                    // One error for the one Start, not one per device
+                    Assert.Single(Ui.Boxes, "MidaDor Error - FileMgr");
                     Assert.True(Stopped(win));
                     Assert.Equal(SharedAppObjs.InRunState.STOPPED, MidaDor.deviceList[0].inRunState);
+                    Assert.Equal(SharedAppObjs.InRunState.STOPPED, MidaDor.deviceList[1].inRunState);
                     Assert.Equal("Closed", State(win, "tbOutState"));
                 }
                 finally

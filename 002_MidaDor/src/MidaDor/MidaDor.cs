@@ -82,7 +82,7 @@ namespace MidaDor
 
             // The one device configuration window, hidden until asked for
             devConfig = new DevConfig();
-            devConfig.UserStartButtonCallback = new DevConfig.UserStartButtonDelegate(StartDevice);
+            devConfig.UserStartButtonCallback = new DevConfig.UserStartButtonDelegate(deviceNum => StartDevice(deviceNum));
             devConfig.UserStopButtonCallback = new DevConfig.UserStopButtonDelegate(StopDevice);
             devConfig.SaveUserDevListSettingsCallback = new DevConfig.SaveUserDevListSettingsDelegate(SaveUserDevListSettings);
             devConfig.UpdateSelectedDevicesCallback = new DevConfig.UpdateSelectedDevicesDelegate(UpdateSelectedDevices);
@@ -308,7 +308,11 @@ namespace MidaDor
                     continue;
 
                 if (start && (deviceList[i].inRunState == SharedAppObjs.InRunState.STOPPED))
-                    StartDevice(i);
+                {
+                    // An output that cannot open is reported once, not once per device
+                    if (!StartDevice(i))
+                        break;
+                }
                 else if (!start && cebalInterfaces.ContainsKey(i))
                     StopDevice(i);
             }
@@ -325,10 +329,13 @@ namespace MidaDor
             UpdateDisplay();
         }
 
-        private void StartDevice(int deviceNum)
+        /// <summary>
+        /// Starts one device; false only when the output cannot open.
+        /// </summary>
+        private bool StartDevice(int deviceNum)
         {
             if ((cebalInterfaces.Count == 0) && !OpenOutput())
-                return;
+                return false;
 
             devConfig.UpdateInRunState(deviceNum, SharedAppObjs.InRunState.PLEASE_WAIT, ref deviceList);
             devConfig.ClearPacketValue(deviceNum, ref deviceList);
@@ -350,6 +357,7 @@ namespace MidaDor
                     CloseOutput(false);
             }
             UpdateDisplay();
+            return true;
         }
 
         private void StopDevice(int deviceNum)
@@ -607,6 +615,13 @@ namespace MidaDor
 
         private void SetDataOutType(SharedAppObjs.DataOutType outType)
         {
+            // A pipe left open is closed as when forced, so the next output starts with its own header
+            if ((outType != SharedAppObjs.DataOutType.Pipe) && SharedAppObjs.pipe.GetPipeOpen())
+            {
+                SharedAppObjs.pipe.ServerClose();
+                SetOutRunState(SharedAppObjs.OutRunState.CLOSED);
+                SharedAppObjs.libpcap.ResetGlobalHeaderFlag();
+            }
             SharedAppObjs.dataOutType = outType;
             Settings.Default.Main_DataOutType = outType.ToString();
 
