@@ -615,11 +615,11 @@ namespace MidaDor
 
         private void SetDataOutType(SharedAppObjs.DataOutType outType)
         {
-            // A pipe left open is closed as when forced, so the next output starts with its own header
+            // A pipe left open gets the forced close (the type is still Pipe here), and the next
+            // output starts with its own header
             if ((outType != SharedAppObjs.DataOutType.Pipe) && SharedAppObjs.pipe.GetPipeOpen())
             {
-                SharedAppObjs.pipe.ServerClose();
-                SetOutRunState(SharedAppObjs.OutRunState.CLOSED);
+                CloseOutput(true);
                 SharedAppObjs.libpcap.ResetGlobalHeaderFlag();
             }
             SharedAppObjs.dataOutType = outType;
