@@ -158,11 +158,14 @@ namespace MidaDor.Tests
                     readThread.Start();
                     Assert.True(Ui.Pump(() => State(win, "tbOutState") == "Open"));
                     Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    // The packet counts posted by the stopped capture land before the next click
+                    Application.DoEvents();
 
                     // A second capture reaches the reader through the pipe still open
                     Ui.Find<Button>(win, "btnStartStop").PerformClick();
                     Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 3));
                     Ui.Find<Button>(win, "btnStartStop").PerformClick();
+                    Application.DoEvents();
                     Assert.Equal("Open", State(win, "tbOutState"));
 
                     Settings.Default.File_FileName = file;
