@@ -106,12 +106,14 @@ namespace MidaDor.Tests
                     StartStop(win, 0);
                     Assert.Equal("Connecting", State(win, "tbOutState"));
 
-                    // The reader connects while board 0 runs, then board 1 is started
+                    // The reader connects while board 0 runs; board 1 is started once board 0 has
+                    // sent all its packets
                     MemoryStream received = new MemoryStream();
                     NamedPipeClientStream reader = new NamedPipeClientStream(".", "MidaDor", PipeDirection.In);
                     Thread readThread = new Thread(() => { reader.Connect(5000); reader.CopyTo(received); });
                     readThread.Start();
                     Assert.True(Ui.Pump(() => State(win, "tbOutState") == "Open"));
+                    Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 3));
                     StartStop(win, 1);
                     Assert.True(Ui.Pump(() => MidaDor.deviceList[1].packets == 3));
 
@@ -120,8 +122,8 @@ namespace MidaDor.Tests
                     Assert.Equal("Closed", State(win, "tbOutState"));
                     Assert.True(readThread.Join(5000));
 
-                    // Board 0's packets that came before the reader are gone; board 1's all arrive,
-                    // after them in sequence
+                    // Board 0's packets written before the reader connected are dropped, the rest
+                    // arrive; board 1's all arrive, last and numbered after board 0's
                     List<byte[]> packets = Packets.Pcap(received.ToArray());
                     Assert.True(packets.Count >= 3);
                     for (int i = 0; i < 3; i++)

@@ -391,15 +391,17 @@ namespace MidaDor
         /// </summary>
         private void ChannelPacket(int deviceNum)
         {
-            uint packets = deviceList[deviceNum].packets + 1;
-            deviceList[deviceNum].packets = packets;
             Interlocked.Increment(ref totalPackets);
-
-            if (UpdatePacketsCallback != null)
-                UpdatePacketsCallback(deviceNum, packets, deviceList);
             try
             {
-                BeginInvoke(new MethodInvoker(delegate { tbPackets.Text = totalPackets.ToString(); }));
+                // The device count is read and stored on the UI thread only, where
+                // DevConfig.UpdatePackets stores it, so no older posted count is counted on from
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    tbPackets.Text = totalPackets.ToString();
+                    if (UpdatePacketsCallback != null)
+                        UpdatePacketsCallback(deviceNum, deviceList[deviceNum].packets + 1, deviceList);
+                }));
             }
             catch { }
         }
