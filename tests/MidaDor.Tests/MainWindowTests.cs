@@ -19,6 +19,8 @@ namespace MidaDor.Tests
         public const string Beacon = "00 80 01 34 12 00 00 FF CF 00 00 A0 13";
         public const string Data = "61 88 02 34 12 00 00 01 00 00 01 02 03 04 57 6C";
         public const string Ack = "02 00 02 AA 96";
+        // 129 bytes: more than the 127 a ZEP packet holds, less once four are trimmed
+        public static readonly string Long = "41 88 03" + new string('x', 126).Replace("x", " 5A");
 
         private static string[] ThreePackets()
         {
@@ -352,7 +354,10 @@ namespace MidaDor.Tests
         {
             Ui.Run(() =>
             {
-                Ui.Boards("prs", "1003 0003", ThreePackets());
+                string[] packets = ThreePackets();
+                Array.Resize(ref packets, 4);
+                packets[3] = Ui.Raw(1000300, Long);
+                Ui.Boards("prs", "1003 0003", packets);
                 MidaDor win = Ui.NewWindow();
                 try
                 {
@@ -367,23 +372,30 @@ namespace MidaDor.Tests
                     Assert.Contains("MidaDor Error - PrsFileParser", Ui.Boxes);
                     Assert.Equal(SharedAppObjs.InRunState.STOPPED, MidaDor.deviceList[0].inRunState);
 
-                    // With 15.4g autodetect on, two lead bytes of each packet are dropped
+                    // With 15.4g autodetect on, two lead bytes of each packet are dropped, and the
+                    // chip drops two trail bytes
                     string prs = Path.Combine(Ui.Dir, "test.prs");
                     File.WriteAllLines(prs, new[] { "# id|register|value|info", "PKT_CFG2|0026|20|15.4g on", "FREQ|000C|5A|" });
                     MidaDor.deviceList[0].registers.fileName = prs;
                     MidaDor.deviceList[0].registers.autoDetect15_4g = true;
+                    MidaDor.deviceList[0].chipData.trimTrailBytes = 2;
                     StartStop(win, 0);
-                    Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 3));
+                    Assert.True(Ui.Pump(() => MidaDor.deviceList[0].packets == 4));
                     Assert.Equal(new uint[] { 0x2620, 0x0C5A }, MidaDor.deviceList[0].registers.regs);
                     Assert.Equal(2u, MidaDor.deviceList[0].trimLeadBytesTotal);
                     StartStop(win, 0);
 
-                    List<byte[]> packets = Packets.Pcap(File.ReadAllBytes(Settings.Default.File_FileName));
-                    byte[] data = Packets.Hex(Data);
-                    byte[] trimmed = new byte[data.Length - 2];
-                    Array.Copy(data, 2, trimmed, 0, trimmed.Length);
-                    byte[] zep = Packets.Udp(packets[1]);
-                    Assert.Equal(trimmed, Packets.Zep(zep, 0, 0x1003, 2));
+                    List<byte[]> sent = Packets.Pcap(File.ReadAllBytes(Settings.Default.File_FileName));
+                    Assert.Empty(Ui.Boxes.FindAll(box => box.Contains("WiresharkInterface")));
+                    // A frame longer than a ZEP packet holds is sent with its header once trimmed
+                    // to fit
+                    for (int i = 1; i < 4; i += 2)
+                    {
+                        byte[] frame = Packets.Hex(i == 1 ? Data : Long);
+                        byte[] trimmed = new byte[frame.Length - 4];
+                        Array.Copy(frame, 2, trimmed, 0, trimmed.Length);
+                        Assert.Equal(trimmed, Packets.Zep(Packets.Udp(sent[i]), 0, 0x1003, (uint)(i + 1)));
+                    }
                 }
                 finally
                 {
@@ -422,6 +434,8 @@ namespace MidaDor.Tests
                     foreach (byte[] record in new[] { PsdRecord(30, 5000000, Data), PsdRecord(30, 5000100, Beacon) })
                         psdData.Write(record, 0, record.Length);
                     File.WriteAllBytes(psd, psdData.ToArray());
+                    // Another program has the file open for reading
+                    FileStream other = new FileStream(psd, FileMode.Open, FileAccess.Read, FileShare.Read);
                     Settings.Default.File_FileName = file;
                     Ui.ClickMenu(win, "tsmiOutFile");
 
@@ -435,6 +449,7 @@ namespace MidaDor.Tests
                     Ui.ClickMenu(win, "tsmiSendPsdFile");
                     Assert.True(Ui.Pump(() => Ui.Boxes.Contains("MidaDor Info - PsdFileParser")));
                     Assert.True(Ui.Pump(() => State(win, "tbOutState") == "Closed"));
+                    other.Dispose();
 
                     string log = Ui.LogText();
                     Assert.Contains("PSD File Sent Successfully", log);

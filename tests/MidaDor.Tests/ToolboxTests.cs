@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Pipes;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using GaldaRo;
 using LansaFen;
@@ -21,6 +24,103 @@ namespace MidaDor.Tests
             Assert.True(new ProcessUtils().RunConsoleCommand("echo hello", true));
 
             Assert.Equal("hello", File.ReadAllText(debugFile).Trim());
+
+            // More output than a pipe holds, with no debug file, does not stall the command
+            bool done = false;
+            Thread run = new Thread(() => done = new ProcessUtils().RunConsoleCommand("seq 1 100000", false));
+            run.IsBackground = true;
+            run.Start();
+            Assert.True(run.Join(20000));
+            Assert.True(done);
+        }
+
+        private static PipeInterface OpenPipe(string name, PipeOptions options)
+        {
+            PipeInterface pipe = new PipeInterface();
+            Assert.True(pipe.ServerOpen(name, PipeDirection.Out, 1, PipeTransmissionMode.Byte, options));
+            pipe.supressErrorDialogs = true;
+            return pipe;
+        }
+
+        private static NamedPipeClientStream ConnectReader(PipeInterface pipe, string name)
+        {
+            Assert.True(pipe.ServerConnect());
+            NamedPipeClientStream reader = new NamedPipeClientStream(".", name, PipeDirection.In);
+            reader.Connect(5000);
+            Assert.True(SpinWait.SpinUntil(pipe.GetPipeConnected, 5000));
+            return reader;
+        }
+
+        [Fact]
+        public void StalledPipeWriteTimesOutThoughAnotherPipeWasMadeAndDisposed()
+        {
+            PipeInterface pipe = OpenPipe("stall", PipeOptions.Asynchronous);
+            NamedPipeClientStream reader = ConnectReader(pipe, "stall");
+            new PipeInterface().Dispose();
+
+            // Nobody reads, so the write stalls until its timeout
+            bool written = true;
+            Thread writer = new Thread(() => written = pipe.ServerWrite(new byte[1 << 20]));
+            writer.IsBackground = true;
+            writer.Start();
+            Assert.True(writer.Join(20000));
+            Assert.False(written);
+            Assert.False(pipe.GetPipeConnected());
+            reader.Dispose();
+            pipe.ServerClose();
+        }
+
+        [Fact]
+        public void SynchronousPipeSendsOnceConnectedAndClosesWhileWaiting()
+        {
+            PipeInterface pipe = OpenPipe("sync", PipeOptions.None);
+            NamedPipeClientStream reader = new NamedPipeClientStream(".", "sync", PipeDirection.In);
+            new Thread(() => reader.Connect(5000)).Start();
+            Assert.True(pipe.ServerConnect());
+            Assert.True(pipe.GetPipeConnected());
+            Assert.True(pipe.ServerWrite(new byte[] { 1, 2, 3 }));
+            byte[] got = new byte[3];
+            Assert.Equal(3, reader.Read(got, 0, 3));
+            Assert.Equal(new byte[] { 1, 2, 3 }, got);
+            reader.Dispose();
+
+            // A close ends a wait for a client that does not come
+            pipe.ServerOpen("sync", PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.None);
+            pipe.supressErrorDialogs = true;
+            bool connected = true;
+            Thread connecting = new Thread(() => connected = pipe.ServerConnect());
+            connecting.IsBackground = true;
+            connecting.Start();
+            // Time for the connect to start waiting
+            Thread.Sleep(200);
+            Thread closing = new Thread(() => pipe.ServerClose());
+            closing.IsBackground = true;
+            closing.Start();
+            Assert.True(closing.Join(5000));
+            Assert.True(connecting.Join(5000));
+            Assert.False(connected);
+
+            // A connect that fails leaves writes failing, not seeming to succeed
+            Assert.False(pipe.ServerConnect());
+            Assert.False(pipe.ServerWrite(new byte[] { 1 }));
+        }
+
+        [Fact]
+        public void UdpSenderReportsItsPortAndClosesItsSockets()
+        {
+            UdpSend send = new UdpSend();
+            FieldInfo clientField = typeof(UdpSend).GetField("udpClient", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(send.Setup("127.0.0.1", 17755));
+            Assert.Equal(17755, send.GetPort());
+            UdpClient first = (UdpClient)clientField.GetValue(send);
+
+            // A second setup and a close each close the socket that was in use
+            Assert.True(send.Setup("127.0.0.1", 17756));
+            Assert.Null(first.Client);
+            UdpClient second = (UdpClient)clientField.GetValue(send);
+            Assert.True(send.Close());
+            Assert.Null(second.Client);
+            send.Dispose();
         }
 
         [Fact]
@@ -120,13 +220,13 @@ namespace MidaDor.Tests
             Assert.Equal(0, Packets.ProtocolHdrSum(sum));
         }
 
-        private static string ChipTable(string version, string time)
+        private static string ChipTable(string version, string time, string radio = "BLE")
         {
-            string file = Path.Combine(Ui.Dir, "chips-" + version + "-" + time + ".xml");
+            string file = Path.Combine(Ui.Dir, "chips-" + version + "-" + time + "-" + radio + ".xml");
             File.WriteAllText(file,
                 "<midador><version>" + version + "</version><max_ota_packet_size>4096</max_ota_packet_size>" +
                 "<max_zep_packet_size>127</max_zep_packet_size><pipe_file_device_time>Sniffer</pipe_file_device_time>" +
-                "<chip_set_data><name>A</name><id>0x0A01</id><radio>BLE</radio><time>" + time + "</time><rbit>No</rbit>" +
+                "<chip_set_data><name>A</name><id>0x0A01</id><radio>" + radio + "</radio><time>" + time + "</time><rbit>No</rbit>" +
                 "<tbnr>0</tbnr><tlb>1</tlb><ttb>0</ttb><desc>a</desc>" +
                 "<name>B</name><id>0x0A02</id><radio>BLE</radio><time>1</time><rbit>Yes</rbit>" +
                 "<tbnr>0</tbnr><tlb>0</tlb><ttb>0</ttb><desc>b</desc></chip_set_data></midador>");
@@ -147,11 +247,17 @@ namespace MidaDor.Tests
                 Assert.True(ConfigData.chipDataDict["0A02"].revBits);
                 Assert.Equal(new[] { "MidaDor Warning - XmlDataReader" }, Ui.Boxes);
 
+                // A radio it does not know gets the default, and the chips after it are read
+                ConfigData.chipDataDict.Clear();
+                Assert.True(new XmlDataReader().Read(ChipTable("0.0.8", "1", "Morse")));
+                Assert.Equal(CebalShared.RadioType.Registers16_8, ConfigData.chipDataDict["0A01"].radioType);
+                Assert.True(ConfigData.chipDataDict["0A02"].revBits);
+
                 ConfigData.chipDataDict.Clear();
                 Assert.False(new XmlDataReader().Read(ChipTable("0.0.9", "1")));
                 Assert.Empty(ConfigData.chipDataDict);
                 Assert.False(new XmlDataReader().Read(Path.Combine(Ui.Dir, "no-such-table.xml")));
-                Assert.Equal(3, Ui.Boxes.Count);
+                Assert.Equal(5, Ui.Boxes.Count);
             });
         }
 

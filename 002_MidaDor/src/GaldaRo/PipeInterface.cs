@@ -9,7 +9,8 @@ namespace GaldaRo
     {
     /// <summary>
     /// Server end of one named pipe. A single mutex keeps open, connect, write and close from
-    /// overlapping. Connection changes reach the owner only through PipeConnectionCallback.
+    /// overlapping; only a synchronous connect's wait for its client is outside it. Connection
+    /// changes reach the owner only through PipeConnectionCallback.
     /// </summary>
     public class PipeInterface : IDisposable
         {
@@ -51,13 +52,12 @@ namespace GaldaRo
 
         MsgBox msgBox = new MsgBox();
 
-        // Pipe timers, static to sync timeout handling across instances
-        static System.Timers.Timer pipeWriteTimer;
+        // Pipe timer, one an instance, so each write's timeout reaches its own instance
+        System.Timers.Timer pipeWriteTimer;
         /// <summary>
-        /// Static and shared by all instances. InitializeTimers builds a new timer each time an
-        /// instance is constructed.
+        /// The write in progress on this instance's pipe.
         /// </summary>
-        static IAsyncResult pipeWriteResult;
+        IAsyncResult pipeWriteResult;
 
         // Serialize pipe transactions
         Mutex pipeMutex = new Mutex();
@@ -94,7 +94,7 @@ namespace GaldaRo
                     pipeServer.Dispose();
                 eventWriteOk.Dispose();
                 eventWriteTimeout.Dispose();
-                eventChangeOk.Dispose();
+                pipeWriteTimer.Dispose();
                 }
             }
 
@@ -210,12 +210,25 @@ namespace GaldaRo
 
             try
                 {
+                pipeConnectWaiting = true;
+
                 // will return when the client has connected, or when the pipe handle is closed
                 if (pipeOptions == PipeOptions.Asynchronous)
                     pipeServer.BeginWaitForConnection(pipeConnectCb, null);
                 else
                     {
-                    pipeServer.WaitForConnection();
+                    // The mutex is not held through the wait, so ServerClose can end it.
+                    pipeMutex.ReleaseMutex();
+                    try
+                        {
+                        pipeServer.WaitForConnection();
+                        }
+                    finally
+                        {
+                        pipeMutex.WaitOne();
+                        }
+                    pipeConnected = true;
+                    pipeConnectWaiting = false;
                     ConnectionChange(true, false);
                     }
                 }
@@ -235,8 +248,6 @@ namespace GaldaRo
                     eventChangeOk.Set();
                     }
                 }
-
-            pipeConnectWaiting = true;
 
             pipeMutex.ReleaseMutex();
 
@@ -369,11 +380,14 @@ namespace GaldaRo
 
         private void WriteTimeoutEvent(object source, System.Timers.ElapsedEventArgs e)
             {
-            // No dialog or callback during shutdown.
-            if (SharedObjects.programExit)
-                return;
-
             pipeWriteTimer.Stop();
+
+            // No dialog or callback during shutdown, but the writer is still released.
+            if (SharedObjects.programExit)
+                {
+                eventWriteTimeout.Set();
+                return;
+                }
 
             pipeConnected = false;
 

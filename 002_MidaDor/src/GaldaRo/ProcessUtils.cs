@@ -33,11 +33,20 @@ namespace GaldaRo {
         processStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
         Process cmdExe = new Process();
+        cmdExe.StartInfo = processStartInfo;
         if (sharedObjs.IsVistaOrHigherOs()) {
           cmdExe.StartInfo.Verb = "runas";   // Run As Admin Vista OS or Higher
+          // A verb takes effect only through the shell, which cannot redirect the output.
+          cmdExe.StartInfo.UseShellExecute = true;
+          cmdExe.StartInfo.RedirectStandardOutput = false;
         }
-        cmdExe = Process.Start(processStartInfo);
+        cmdExe.Start();
+        // Read to its end, so that a command writing more than the pipe holds does not block.
+        if (cmdExe.StartInfo.RedirectStandardOutput) {
+          cmdExe.StandardOutput.ReadToEnd();
+        }
         cmdExe.WaitForExit();
+        cmdExe.Dispose();
       }
       catch (Exception error) {
         string msg = "Run Console Command Failed" + Environment.NewLine + error.Message + Environment.NewLine;

@@ -70,9 +70,13 @@ namespace GaldaRo {
 
             sockMutex.WaitOne();
             try {
+                this.port = port;
                 /*
                 * Create a UDP client and the remote EndPoint
                 */
+                if (udpClient != null) {
+                    udpClient.Close();
+                }
                 udpClient = new UdpClient();
                 // A malformed address throws FormatException here; it is shown to the user and
                 // Setup returns false.
@@ -141,6 +145,9 @@ namespace GaldaRo {
             try {
                 // From here GetConnected returns false and Send reports an error until Setup runs
                 // again.
+                if (udpClient != null) {
+                    udpClient.Close();
+                }
                 udpClient = null;
 
             } catch (Exception ex) {

@@ -142,9 +142,9 @@ namespace MidaDor
             bool noError = true;
             try
             {
-                // Create A Temp Device Copy
+                // Create A Temp Device Copy Of The Values Set Here (Ble Is A Struct, So This Copies It)
                 Device tempDevice = new Device();
-                tempDevice = MidaDor.deviceList[deviceNum];
+                tempDevice.ble = MidaDor.deviceList[deviceNum].ble;
             
                 // BLE Channel
                 int temp = cbBleChannel.SelectedIndex;
@@ -186,8 +186,12 @@ namespace MidaDor
                     }
                 }
 
-                // Update Actual Device Copy
-                MidaDor.deviceList[deviceNum] = tempDevice;
+                // Update Actual Device Copy, Only When Every Input Was Accepted
+                if (noError)
+                {
+                    MidaDor.deviceList[deviceNum].channelNum = tempDevice.channelNum;
+                    MidaDor.deviceList[deviceNum].ble = tempDevice.ble;
+                }
 
             }
             catch (Exception eMsg)

@@ -120,6 +120,10 @@ namespace MidaDor
             device = myDevice;
 
             // Reset Cebal Wrapper Data
+            if (cebalManaged != null)
+            {
+                cebalManaged.Dispose();
+            }
             cebalManaged = new CebalManaged();
 
             SharedObjects.log.Write(MsgType.Debug, moduleName, "RunCebalSniffer #" + device.deviceNum + " -> " + device.deviceId);

@@ -502,8 +502,9 @@ namespace MidaDor
             tLPDeviceConfig.Controls.Add(btnCfgDone, 9, devCnt);
             this.btnCfgDone.TabIndex = cb;
             this.btnCfgDone.TabStop = false;
-            // btnCfgDone is the same designer button on every rebuild. This line adds one more
-            // Click subscription each time it runs.
+            // btnCfgDone is the same designer button on every rebuild, so the subscription is
+            // removed before it is added, leaving one.
+            this.btnCfgDone.Click -= new System.EventHandler(this.btnCfgDone_Click);
             this.btnCfgDone.Click += new System.EventHandler(this.btnCfgDone_Click);
             tLPDeviceConfig.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, RowHeight));
             toolTip.SetToolTip(btnCfgDone, "Close The Device Configuration Screen");

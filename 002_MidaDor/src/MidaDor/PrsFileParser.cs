@@ -75,12 +75,14 @@ namespace MidaDor
             // Last Line Read Test Buffer
             string lastLine = "";
 
+            TextReader textFile = null;
+
             // Any exception in here ends loading with one popup and a false result. This covers
             // opening the file as well as a bad hex field. Records already added stay in the list.
             try
             {
                 // Open File
-                TextReader textFile = new StreamReader(fileName);
+                textFile = new StreamReader(fileName);
 
                 // This is the Delimiter that Separates the parameters on a given line
                 char[] delimArray = new char[] { '|' };
@@ -101,8 +103,8 @@ namespace MidaDor
                     // Split By Delimiter
                     String[] splitString = lastLine.Split(delimArray, StringSplitOptions.RemoveEmptyEntries);
 
-                    // Protect Against Blank Line
-                    if(splitString == null) continue;
+                    // Protect Against Blank Line, Or A Line Of Delimiters Only
+                    if(splitString == null || splitString.Length == 0) continue;
 
                     // Skip comment lines
                     if (splitString[0].Length > 0 && splitString[0][0] == CommentLine) continue;
@@ -200,6 +202,11 @@ namespace MidaDor
                 // Show Error Popup
                 msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message, moduleName);
                 retVal = false;
+            }
+            finally
+            {
+                if (textFile != null)
+                    textFile.Close();
             }
 
             return retVal;

@@ -144,7 +144,8 @@ namespace MidaDor
         }
         try
         {
-          readStream = File.Open(taskData.fileName, FileMode.Open);
+          // Only read, and shared, so a read-only file or one open elsewhere can be sent.
+          readStream = File.Open(taskData.fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
           readFileReader = new BinaryReader(readStream);
 
           Byte[] dataIn = new Byte[blockLength];
@@ -218,7 +219,8 @@ namespace MidaDor
                 break;
               }
 
-              versionDependentLength = PacketLength_v1;
+              // The payload itself starts with the frame's length byte
+              versionDependentLength = PacketLength_v0;
             }
 
             // The subtraction means a length field of 256 still passes, and only 257 or more is
@@ -259,10 +261,9 @@ namespace MidaDor
               break;
             }
 
-            // The message always holds 8 timestamp bytes, plus the length byte for older files, so
-            // a count at or below that limit means an empty payload; for newer files one payload
-            // byte is also treated as empty, because the limit adds 2 while only 8 bytes were
-            // written.
+            // The message always holds 8 timestamp bytes and then a length byte (copied for older
+            // files, the payload's first byte for newer ones), so a count at or below that limit
+            // means an empty payload.
             if (outMsg.Count <= 8 + versionDependentLength)
             {
               nNoMessagesZeroLength++;

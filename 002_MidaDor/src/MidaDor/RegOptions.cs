@@ -318,7 +318,7 @@ namespace MidaDor
       }
       else
       {
-        openFileDialog.InitialDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        openFileDialog.InitialDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
       }
 
       openFileDialog.Title = "Open PRS File";

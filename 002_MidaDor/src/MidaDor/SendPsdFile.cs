@@ -252,7 +252,7 @@ namespace MidaDor
                     Properties.Settings.Default.Psd_AutoDetect;
             else
                 openFileDlg.InitialDirectory =
-                     Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                     Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             openFileDlg.Title = "Open PSD File";
             openFileDlg.Filter = "psd files (*.psd)|*.psd|All files (*.*)|*.*";

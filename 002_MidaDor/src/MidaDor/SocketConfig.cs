@@ -75,6 +75,9 @@ namespace MidaDor
          ToolTip toolTip = new ToolTip();
          string txt;
 
+         // Not in a container, so it is disposed along with the form
+         this.Disposed += delegate { toolTip.Dispose(); };
+
          toolTip.ShowAlways = true;
 
          // The "unused address" note is appended to the four destination IP tool tips only; txt is

@@ -254,9 +254,11 @@ namespace MidaDor {
 
             /*
              * Reduce Size Of The Wireshark Message By The User Specified
-             * Lead And Trail Trim Bytes
+             * Lead And Trail Trim Bytes, Except In Client Mode, Which Sends It Untrimmed
              */
-            wsDataMsgSizeBytes -= (int)(device.trimLeadBytesTotal + device.trimTrailBytesTotal);
+            if (sockSrvMode != SharedAppObjs.SockSrvMode.CLIENT) {
+                wsDataMsgSizeBytes -= (int)(device.trimLeadBytesTotal + device.trimTrailBytesTotal);
+            }
 
             // Example: size 10 with 6 lead and 4 trail trim bytes leaves 0, so the message is
             // discarded.
@@ -307,8 +309,8 @@ namespace MidaDor {
                                 ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.File) && (LibpcapInterface.networkLayer == networkLayerIpv4))
                             ) {
 
-                            /* Only Include A ZbHeader If The Payload Size Is Less Than The Max Allowable */
-                            if (msgSize <= SharedAppObjs.wsData.zbMaxZepPacketSize) {
+                            /* Only Include A ZbHeader If The Trimmed Payload Size Is Less Than The Max Allowable */
+                            if ((msgSize - (device.trimLeadBytesTotal + device.trimTrailBytesTotal)) <= SharedAppObjs.wsData.zbMaxZepPacketSize) {
                                 /* Setup AND Load ZbHeader */
                                 ZbHeader zbHeader;
                                 zbHeader.zbTime = new ZbTime();
@@ -369,12 +371,12 @@ namespace MidaDor {
                      * Add Our Data Without The Lead And Trail Trim Bytes
                      */
                     int startMsgIndx = DataStartOffset + (int)(device.trimLeadBytesTotal);
-                    msgSize -= (int)(device.trimTrailBytesTotal);
+                    msgSize -= (int)(device.trimLeadBytesTotal + device.trimTrailBytesTotal);
 
                     // Return If Length <= 0
                     if (msgSize <= 0) {
-                        // Nothing left after the trail trim: reported as DataLenZero with success
-                        // true, and nothing is sent.
+                        // Nothing left after the trim: reported as DataLenZero with success true,
+                        // and nothing is sent.
                         sendResult = SendResult.DataLenZero;
                         return (success);
                     }
@@ -428,6 +430,9 @@ namespace MidaDor {
             /*
             * Send Packet. Handle Error Conditions
             */
+            // The limit check and the count below are one step, so devices sending at the same
+            // time cannot pass the limit together.
+            SharedAppObjs.wsData.totalPacketsMutex.WaitOne();
             if ((SharedAppObjs.wsData.maxAutoStopPackets != 0) &&
                 (SharedAppObjs.wsData.totalPackets >= SharedAppObjs.wsData.maxAutoStopPackets)) {
                 // Silently Drop Packets And Signal AutoStop
@@ -465,14 +470,11 @@ namespace MidaDor {
                     // Only successful sends count, so failed packets don't use up the auto-stop
                     // limit.
                     if ((success == true) && (sendResult == SendResult.Success)) {
-
-                        // Other Send calls may update the count at the same time.
-                        SharedAppObjs.wsData.totalPacketsMutex.WaitOne();
                         SharedAppObjs.wsData.totalPackets += 1;
-                        SharedAppObjs.wsData.totalPacketsMutex.ReleaseMutex();
                     }
                 }
             }
+            SharedAppObjs.wsData.totalPacketsMutex.ReleaseMutex();
 
             return (success);
         }

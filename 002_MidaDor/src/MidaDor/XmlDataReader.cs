@@ -235,7 +235,6 @@ namespace MidaDor {
                                                                              null,
                                                                              moduleName);
                             chipData.radioType = CebalShared.RadioType.Registers16_8;
-                            break;
                           }
                         }
                         catch (Exception error) {
