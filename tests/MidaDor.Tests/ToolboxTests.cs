@@ -42,20 +42,14 @@ namespace MidaDor.Tests
             return pipe;
         }
 
-        private static NamedPipeClientStream ConnectReader(PipeInterface pipe, string name)
-        {
-            Assert.True(pipe.ServerConnect());
-            NamedPipeClientStream reader = new NamedPipeClientStream(".", name, PipeDirection.In);
-            reader.Connect(5000);
-            Assert.True(SpinWait.SpinUntil(pipe.GetPipeConnected, 5000));
-            return reader;
-        }
-
         [Fact]
         public void StalledPipeWriteTimesOutThoughAnotherPipeWasMadeAndDisposed()
         {
             PipeInterface pipe = OpenPipe("stall", PipeOptions.Asynchronous);
-            NamedPipeClientStream reader = ConnectReader(pipe, "stall");
+            Assert.True(pipe.ServerConnect());
+            NamedPipeClientStream reader = new NamedPipeClientStream(".", "stall", PipeDirection.In);
+            reader.Connect(5000);
+            Assert.True(SpinWait.SpinUntil(pipe.GetPipeConnected, 5000));
             new PipeInterface().Dispose();
 
             // Nobody reads, so the write stalls until its timeout
