@@ -4,7 +4,7 @@ set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 OUT="$ROOT/bin/Debug/net48"
 
-if [ ! -f "$OUT/MidaDor.exe" ] || [ -n "$(find "$ROOT/001_LansaFen" "$ROOT/002_MidaDor" "$ROOT/stubs" "$ROOT/MidaDor.csproj" -newer "$OUT/MidaDor.exe" -print -quit)" ]; then
+if [ ! -f "$OUT/MidaDor.exe" ] || [ -n "$(find "$ROOT/LansaFen" "$ROOT/GaldaRo" "$ROOT/MidaDor" "$ROOT/stubs" "$ROOT/MidaDor.csproj" -newer "$OUT/MidaDor.exe" -print -quit)" ]; then
     dotnet build "$ROOT/MidaDor.csproj" -nologo -v q >&2
 fi
 # Run through a copy of the runtime named MidaDor, so that the program sees a second copy of itself
