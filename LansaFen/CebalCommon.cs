@@ -39,21 +39,17 @@ namespace LansaFen
 		public unsafe bool SetCommonMsgCallback(UserMsgDelegate func)
 		{
 			bool result = true;
-			string text = null;
-			System.Exception ex = null;
 			try
 			{
 				m_userMsgCallback = func;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				ex = ex2;
 				// Errors are reported only when a callback is already set. With none set, result
 				// stays true even after a failure.
 				if (m_userMsgCallback != null)
 				{
-					text = "Error During Set Common Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-					m_userMsgCallback(CebalShared.MsgTypes.Error, text);
+					m_userMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Common Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
 					result = false;
 				}
 			}

@@ -34,19 +34,15 @@ namespace LansaFen
 		public unsafe bool SetMsgCallback(UserMsgDelegate func)
 		{
 			bool result = true;
-			string text = null;
-			System.Exception ex = null;
 			try
 			{
 				m_flashUserMsgCallback = func;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				ex = ex2;
 				if (m_flashUserMsgCallback != null)
 				{
-					text = "Error During Set Flash Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, text);
+					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Flash Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
 					result = false;
 				}
 			}
@@ -60,21 +56,17 @@ namespace LansaFen
 		public unsafe bool SetPercentageCallback(FlashPercentageDelegate func)
 		{
 			bool result = true;
-			string text = null;
-			System.Exception ex = null;
 			try
 			{
 				m_flashPercentageCallback = func;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				ex = ex2;
 				// Errors go to the flash message callback. If that is unset, the failure is silent
 				// and true is still returned.
 				if (m_flashUserMsgCallback != null)
 				{
-					text = "Error During Set Flash Percentage Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, text);
+					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Flash Percentage Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
 					result = false;
 				}
 			}
@@ -85,19 +77,15 @@ namespace LansaFen
 		public unsafe bool SetStatusCallback(FlashStatusDelegate func)
 		{
 			bool result = true;
-			string text = null;
-			System.Exception ex = null;
 			try
 			{
 				m_flashStatusCallback = func;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				ex = ex2;
 				if (m_flashUserMsgCallback != null)
 				{
-					text = "Error During Set Flash Status Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, text);
+					m_flashUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Flash Status Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
 					result = false;
 				}
 			}

@@ -45,11 +45,11 @@ namespace LansaFen
 				{
 					try
 					{
-						((IDisposable)m_cebalFlash).Dispose();
+						m_cebalFlash.Dispose();
 					}
 					finally
 					{
-						((IDisposable)m_cebalSniffer).Dispose();
+						m_cebalSniffer.Dispose();
 					}
 				}
 			}

@@ -152,7 +152,7 @@ namespace LansaFen
 				}
 				finally
 				{
-					((IDisposable)m_cebalInterface).Dispose();
+					m_cebalInterface.Dispose();
 				}
 			}
 		}

@@ -59,8 +59,6 @@ namespace LansaFen
     public unsafe bool CheckForPaused()
     {
       bool result = true;
-      string text = null;
-      System.Exception ex = null;
       try
       {
         if (m_pPsnAccessCebal != null)
@@ -70,13 +68,11 @@ namespace LansaFen
           result = (bool)m_snifferData.threadPaused;
         }
       }
-      catch (Exception ex2)
+      catch (Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Paused Check Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Paused Check Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine);
         }
         // Unlike the setters, this sets false even when no message callback is set.
         result = false;
@@ -88,19 +84,15 @@ namespace LansaFen
     public unsafe bool SetMsgCallback(UserMsgDelegate func)
     {
       bool result = true;
-      string text = null;
-      System.Exception ex = null;
       try
       {
         m_snifferUserMsgCallback = func;
       }
-      catch (System.Exception ex2)
+      catch (System.Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Set Sniffer Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Sniffer Msg Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
           result = false;
         }
       }
@@ -115,19 +107,15 @@ namespace LansaFen
     public unsafe bool SetDataCallback(SnifferDataDelegate func)
     {
       bool result = true;
-      string text = null;
-      System.Exception ex = null;
       try
       {
         m_snifferDataCallback = func;
       }
-      catch (System.Exception ex2)
+      catch (System.Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Set Sniffer Data Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Sniffer Data Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
           result = false;
         }
       }
@@ -138,19 +126,15 @@ namespace LansaFen
     public unsafe bool SetProblemCallback(SnifferProblemDelegate func)
     {
       bool result = true;
-      string text = null;
-      System.Exception ex = null;
       try
       {
         m_snifferProblemCallback = func;
       }
-      catch (System.Exception ex2)
+      catch (System.Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Set Sniffer Problem Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Set Sniffer Problem Callback" + System.Environment.NewLine + ex.Message + System.Environment.NewLine);
           result = false;
         }
       }

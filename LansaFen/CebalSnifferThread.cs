@@ -30,8 +30,6 @@ namespace LansaFen
     public unsafe bool Start(CebalShared.SnifferCfg cfg)
     {
       bool result = true;
-      string text = null;
-      System.Exception ex = null;
       try
       {
         m_deviceNum = cfg.deviceNum;
@@ -71,13 +69,11 @@ namespace LansaFen
         // when the wrapper sets new ones.
         m_snifferThread.Start(m_snifferData);
       }
-      catch (Exception ex2)
+      catch (Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Start Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Start Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine);
         }
         result = false;
       }
@@ -89,8 +85,6 @@ namespace LansaFen
     /// </summary>
     public unsafe void Pause()
     {
-      string text = null;
-      System.Exception ex = null;
       try
       {
         if (m_pPsnAccessCebal != null)
@@ -98,13 +92,11 @@ namespace LansaFen
           m_snifferData.threadPause = true;
         }
       }
-      catch (Exception ex2)
+      catch (Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Pause Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Pause Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine);
         }
       }
     }
@@ -116,8 +108,6 @@ namespace LansaFen
     /// </summary>
     public unsafe void Exit()
     {
-      string text = null;
-      System.Exception ex = null;
       try
       {
         m_managedExit = true;
@@ -144,13 +134,11 @@ namespace LansaFen
           CebalNative.SnifferClose(pPsnAccessCebal);
         }
       }
-      catch (Exception ex2)
+      catch (Exception ex)
       {
-        ex = ex2;
         if (m_snifferUserMsgCallback != null)
         {
-          text = "Error During Exit Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine;
-          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          m_snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error During Exit Of The Sniffer Device Interface" + Environment.NewLine + ex.Message + Environment.NewLine);
         }
       }
     }
@@ -176,7 +164,6 @@ namespace LansaFen
     {
       SnifferData snifferData = (SnifferData)threadData;
       byte[] buffer = new byte[RAW_HEADER_SIZE + snifferData.maxOtaPacketSize];
-      string text = null;
       try
       {
         while (!(bool)snifferData.threadExit)
@@ -208,8 +195,7 @@ namespace LansaFen
       {
         if (snifferData.snifferUserMsgCallback != null)
         {
-          text = "Error In The Sniffer Thread" + Environment.NewLine + ex.Message + Environment.NewLine;
-          snifferData.snifferUserMsgCallback(CebalShared.MsgTypes.Error, text);
+          snifferData.snifferUserMsgCallback(CebalShared.MsgTypes.Error, "Error In The Sniffer Thread" + Environment.NewLine + ex.Message + Environment.NewLine);
         }
       }
       // A finished thread counts as paused.
