@@ -16,14 +16,11 @@ namespace GaldaRo {
         public byte[] Make(IPAddress srcAddr, UInt16 srcPort,
             IPAddress destAddr, UInt16 destPort, Byte[] data) {
 
-            Byte[] buf = null;
-            IPAddress anyAddr = System.Net.IPAddress.Any;
             // Both addresses must be IPv4, the family of IPAddress.Any; anything else returns
             // null.
             if ((srcAddr.AddressFamily != destAddr.AddressFamily) ||
-                (srcAddr.AddressFamily != anyAddr.AddressFamily)) {
-                buf = null;
-                return (buf);
+                (srcAddr.AddressFamily != IPAddress.Any.AddressFamily)) {
+                return null;
             }
 
             UdpHdr udpHdr = new UdpHdr();
@@ -39,7 +36,7 @@ namespace GaldaRo {
                 Ipv4Hdr ipv4Hdr = new Ipv4Hdr();
                 ipv4Hdr.Version = 4;
                 ipv4Hdr.Protocol = (Byte)ProtocolType.Udp;
-                ipv4Hdr.Ttl = (Byte)128;
+                ipv4Hdr.Ttl = 128;
                 ipv4Hdr.Offset = 0;
                 ipv4Hdr.Len = (Byte)Ipv4Hdr.Ipv4HdrLen;
                 // Convert.ToUInt16 throws OverflowException above 65535, while the UDP length cast
@@ -70,8 +67,7 @@ namespace GaldaRo {
             protoHdrs.Add(udpHdr);
             // protoHdrs holds the IP header first and the UDP header last, the order they were
             // added.
-            buf = udpHdr.BuildPkt(protoHdrs, data);
-            return (buf);
+            return udpHdr.BuildPkt(protoHdrs, data);
         }
     }
 }

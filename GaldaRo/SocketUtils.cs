@@ -29,20 +29,12 @@ namespace GaldaRo
         /// </summary>
         public byte[] BuildPkt(List<ProtocolHdr> headerList, byte[] data)
         {
-            ProtocolHdr hdr;
-
-            byte[] pktData = null;
-
             // Runs from the last entry to the first, so the last header is the innermost. For
             // [IPv4, UDP] the UDP header wraps data first and IPv4 wraps that result. An empty
             // list returns data unchanged.
             for (int i = (headerList.Count - 1); i >= 0; i--)
             {
-                hdr = headerList[i];
-
-                pktData = hdr.GetProtocolPktBytes(data);
-
-                data = pktData;
+                data = headerList[i].GetProtocolPktBytes(data);
             }
 
             return data;
@@ -64,7 +56,7 @@ namespace GaldaRo
             for (int i = 0; i < (data.Length / 2); i++)
             {
                 hByte = (UInt16)(data[i * 2] << 8);
-                lByte = (UInt16)data[(i * 2) + 1];
+                lByte = data[(i * 2) + 1];
                 chkSum = (UInt16)(hByte | lByte);
                 sum += chkSum;
             }
@@ -169,13 +161,13 @@ namespace GaldaRo
         // bytes need to be flipped when retrieving and setting based on endian mode for the machine's CPU
         public UInt16 Len
         {
-            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.udpLen); ; }
+            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.udpLen); }
             set { udpLen = (UInt16)IPAddress.HostToNetworkOrder((Int16)value); }
         }
         // bytes need to be flipped when retrieving and setting based on endian mode for the machine's CPU
         public UInt16 Chksum
         {
-            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.udpChksum); ; }
+            get { return (UInt16)IPAddress.NetworkToHostOrder((Int16)this.udpChksum); }
             set { udpChksum = (UInt16)IPAddress.HostToNetworkOrder((Int16)value); }
         }
 

@@ -115,22 +115,22 @@ namespace GaldaRo {
                 } catch {
                 }
                 if (bytesSent != data.Length) {
-                    string data_Send =
+                    string errMsg =
                         "Send Udp Message Data Error" + Environment.NewLine +
                         "Sent " + data.Length.ToString() + "Bytes" + Environment.NewLine +
                         "Actual Bytes Sent " + bytesSent + "Bytes" + Environment.NewLine;
                     msgBox.UserMsgBox(GaldaRo.SharedObjects.mainWin, MsgBox.MsgTypes.Error,
-                        data_Send, moduleName);
+                        errMsg, moduleName);
                     success = false;
                 }
             } catch (Exception ex) {
                 success = false;
-                string exception = "Cannot Send Udp Message Socket" +
+                string errMsg = "Cannot Send Udp Message Socket" +
                     Environment.NewLine +
                     ex.Message +
                     Environment.NewLine;
                 msgBox.UserMsgBox(GaldaRo.SharedObjects.mainWin, MsgBox.MsgTypes.Error,
-                    exception, moduleName);
+                    errMsg, moduleName);
             }
             sockMutex.ReleaseMutex();
             return (success);

@@ -25,25 +25,22 @@ namespace GaldaRo
             if (!firstTimeStart)
             {
                 // Check Size
-                Size tempSize = newSize;
                 // A size is restored only if both dimensions are positive; otherwise winSize keeps
                 // the caller's value.
-                if ((tempSize.Height > 0) && (tempSize.Width > 0))
-                    winSize = tempSize;
+                if ((newSize.Height > 0) && (newSize.Width > 0))
+                    winSize = newSize;
 
                 // Check Location
-                Point tempLocation = newLocation;
                 // Both X and Y must be above zero, so a window saved at X = 0 keeps the caller's
                 // location.
-                if ((tempLocation.X > 0) && (tempLocation.Y > 0))
-                    winLocation = tempLocation;
+                if ((newLocation.X > 0) && (newLocation.Y > 0))
+                    winLocation = newLocation;
 
                 // Check State
-                FormWindowState tempState = newState;
                 // Only Normal is restored; a saved Maximized or Minimized window reopens as
                 // Normal.
-                if (!firstTimeStart && (tempState == FormWindowState.Normal))
-                    winState = tempState;
+                if (!firstTimeStart && (newState == FormWindowState.Normal))
+                    winState = newState;
                 else
                     winState = FormWindowState.Normal;
            }
