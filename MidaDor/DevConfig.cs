@@ -188,9 +188,6 @@ namespace MidaDor
             // remove controls on the 1st empty row to start, then go down from there
             EraseDeviceConfig();
 
-            // fixed values
-            float rowHeight = 30;
-
             // variable values
             int cellHeight = 23;
 
@@ -198,7 +195,7 @@ namespace MidaDor
             // window shrinks to its smallest computed height.
             int devs = deviceList.Count;
             int dev = 0;
-            int cb = 0;
+            int tabIndex = 0;
 
             // Dev Count + 1 (aka row count)
             int devCnt = 1 + devs;
@@ -224,7 +221,7 @@ namespace MidaDor
                 this.cbUse.Size = new System.Drawing.Size(15, 14);
                 // All rows share the same TabIndex value. TabStop is false on every control, so
                 // tab order plays no part.
-                this.cbUse.TabIndex = cb;
+                this.cbUse.TabIndex = tabIndex;
                 this.cbUse.TabStop = false;
                 this.cbUse.UseVisualStyleBackColor = true;
                 // devsSelected is recounted from the list on every rebuild. After that,
@@ -336,7 +333,7 @@ namespace MidaDor
                         this.btnConfigDisplayOnly.Location = new System.Drawing.Point(825, 42);
                         this.btnConfigDisplayOnly.Name = "btnConfigDisplayOnly";
                         this.btnConfigDisplayOnly.Size = new System.Drawing.Size(84, cellHeight);
-                        this.btnConfigDisplayOnly.TabIndex = cb;
+                        this.btnConfigDisplayOnly.TabIndex = tabIndex;
                         this.btnConfigDisplayOnly.TabStop = false;
                         this.btnConfigDisplayOnly.Text = strDisplayOnly;
                         this.btnConfigDisplayOnly.UseVisualStyleBackColor = true;
@@ -350,7 +347,7 @@ namespace MidaDor
                         this.btnConfigRegisters.Location = new System.Drawing.Point(825, 42);
                         this.btnConfigRegisters.Name = "btnConfigRegisters";
                         this.btnConfigRegisters.Size = new System.Drawing.Size(84, cellHeight);
-                        this.btnConfigRegisters.TabIndex = cb;
+                        this.btnConfigRegisters.TabIndex = tabIndex;
                         this.btnConfigRegisters.TabStop = false;
                         this.btnConfigRegisters.Text = strConfigReg;
                         this.btnConfigRegisters.UseVisualStyleBackColor = true;
@@ -387,7 +384,7 @@ namespace MidaDor
                         this.cbConfigChannel.Location = new System.Drawing.Point(585, 42);
                         this.cbConfigChannel.Name = "cbConfigChannel";
                         this.cbConfigChannel.Size = new System.Drawing.Size(104, cellHeight);
-                        this.cbConfigChannel.TabIndex = cb;
+                        this.cbConfigChannel.TabIndex = tabIndex;
                         this.cbConfigChannel.TabStop = false;
                         // The combo entries are channels 11 to 26 in order, so index 0 is channel
                         // 11 and index 15 is channel 26. The device's stored channel is turned
@@ -409,7 +406,7 @@ namespace MidaDor
                         this.btnConfigBle.Location = new System.Drawing.Point(825, 42);
                         this.btnConfigBle.Name = "btnConfigBle";
                         this.btnConfigBle.Size = new System.Drawing.Size(84, cellHeight);
-                        this.btnConfigBle.TabIndex = cb;
+                        this.btnConfigBle.TabIndex = tabIndex;
                         this.btnConfigBle.TabStop = false;
                         this.btnConfigBle.Text = strConfigBle;
                         this.btnConfigBle.UseVisualStyleBackColor = true;
@@ -455,7 +452,7 @@ namespace MidaDor
                 this.btnDevStartStop.Location = new System.Drawing.Point(825, 42);
                 this.btnDevStartStop.Name = "btnDevStartStop";
                 this.btnDevStartStop.Size = new System.Drawing.Size(84, cellHeight);
-                this.btnDevStartStop.TabIndex = cb;
+                this.btnDevStartStop.TabIndex = tabIndex;
                 this.btnDevStartStop.TabStop = false;
                 this.btnDevStartStop.Text = "Start";
                 this.btnDevStartStop.UseVisualStyleBackColor = true;
@@ -464,33 +461,33 @@ namespace MidaDor
                 toolTip.SetToolTip(btnDevStartStop, "Start Or Stop Device");
 
                 // add columns to the table layout panel and make sure only one control is in each position
-                tLPDeviceConfig.Controls.Add(cbUse, 0, row);
-                tLPDeviceConfig.Controls.Add(tbDevNum, 1, row);
-                tLPDeviceConfig.Controls.Add(tbDevId, 2, row);
-                tLPDeviceConfig.Controls.Add(tbDevName, 3, row);
-                tLPDeviceConfig.Controls.Add(tbFwIdRev, 4, row);
-                tLPDeviceConfig.Controls.Add(tbChipId, 5, row);
+                tLPDeviceConfig.Controls.Add(cbUse, ColumnUserSelected, row);
+                tLPDeviceConfig.Controls.Add(tbDevNum, ColumnDeviceNumber, row);
+                tLPDeviceConfig.Controls.Add(tbDevId, ColumnDeviceId, row);
+                tLPDeviceConfig.Controls.Add(tbDevName, ColumnDeviceName, row);
+                tLPDeviceConfig.Controls.Add(tbFwIdRev, ColumnDeviceFwIdRev, row);
+                tLPDeviceConfig.Controls.Add(tbChipId, ColumnDeviceChip, row);
                 // The configuration control is added to column 6 only after the switch above has
                 // created the one that matches this radio type.
                 switch (deviceList[dev].chipData.radioType)
                 {
                     default:
-                        tLPDeviceConfig.Controls.Add(btnConfigDisplayOnly, 6, row);
+                        tLPDeviceConfig.Controls.Add(btnConfigDisplayOnly, ColumnConfigure, row);
                         break;
                     case CebalShared.RadioType.Registers16_8:
                     case CebalShared.RadioType.Registers8_8:
-                        tLPDeviceConfig.Controls.Add(btnConfigRegisters, 6, row);
+                        tLPDeviceConfig.Controls.Add(btnConfigRegisters, ColumnConfigure, row);
                         break;
                     case CebalShared.RadioType.IE802_15_4__2_4GHz:
-                        tLPDeviceConfig.Controls.Add(cbConfigChannel, 6, row);
+                        tLPDeviceConfig.Controls.Add(cbConfigChannel, ColumnConfigure, row);
                         break;
                     case CebalShared.RadioType.BLE:
-                        tLPDeviceConfig.Controls.Add(btnConfigBle, 6, row);
+                        tLPDeviceConfig.Controls.Add(btnConfigBle, ColumnConfigure, row);
                         break;
                 } // switch
-                tLPDeviceConfig.Controls.Add(tbPackets, 7, row);
-                tLPDeviceConfig.Controls.Add(tbRunState, 8, row);
-                tLPDeviceConfig.Controls.Add(btnDevStartStop, 9, row);
+                tLPDeviceConfig.Controls.Add(tbPackets, ColumnPackets, row);
+                tLPDeviceConfig.Controls.Add(tbRunState, ColumnRunState, row);
+                tLPDeviceConfig.Controls.Add(btnDevStartStop, ColumnStartStop, row);
                 tLPDeviceConfig.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, RowHeight));
 
                 // dev runs one behind row, since device rows start at row 1.
@@ -499,8 +496,8 @@ namespace MidaDor
 
             // this is the Done Button on the bottom next to the column headings 
             tLPDeviceConfig.RowCount++;
-            tLPDeviceConfig.Controls.Add(btnCfgDone, 9, devCnt);
-            this.btnCfgDone.TabIndex = cb;
+            tLPDeviceConfig.Controls.Add(btnCfgDone, ColumnDone, devCnt);
+            this.btnCfgDone.TabIndex = tabIndex;
             this.btnCfgDone.TabStop = false;
             // btnCfgDone is the same designer button on every rebuild, so the subscription is
             // removed before it is added, leaving one.
@@ -515,7 +512,7 @@ namespace MidaDor
             // The height grows by one row height per device, plus two rows for the heading and
             // Done. With 4 devices: 810 - (24 - 4) * 30 + 2 * 30 = 270. With 0 devices: 810 - 720
             // + 60 = 150.
-            int tempHeight = maxAutoHeight - ((maxAutoRows - devs) * (int)rowHeight) + (2 * (int)rowHeight); // header row + Done Button
+            int tempHeight = maxAutoHeight - ((maxAutoRows - devs) * (int)RowHeight) + (2 * (int)RowHeight); // header row + Done Button
             int windowWidth = 995;
 
             // start calculations
@@ -538,7 +535,7 @@ namespace MidaDor
 
             // The table height leaves out the heading and Done rows. With 4 devices: 270 - 60 =
             // 210.
-            int tempHeightLess = tempHeight - (2 * (int)rowHeight); // header row + Done Button
+            int tempHeightLess = tempHeight - (2 * (int)RowHeight); // header row + Done Button
 
             //set the width, from the current left edge to (the right edge - margins)
             tLPDeviceConfig.Size = new System.Drawing.Size(sz.Width - 60, tempHeightLess);
@@ -905,8 +902,8 @@ namespace MidaDor
 
         private void DevConfig_Load(object sender, EventArgs e)
         {
-            this.SetScrollState(1, true);
-            this.SetScrollState(4, true);
+            this.SetScrollState(ScrollStateAutoScrolling, true);
+            this.SetScrollState(ScrollStateVScrollVisible, true);
             // The select menu moves from the form to the device table, where a right click opens it.
             tLPDeviceConfig.ContextMenuStrip = this.ContextMenuStrip;
             this.ContextMenuStrip = null;
@@ -923,18 +920,18 @@ namespace MidaDor
             fInfo += Environment.NewLine + strToolTipConfigReg;
             toolTip.SetToolTip(button, fInfo);
 
-            string path = "";
-            displayUtils.RemovePathFromFilename(fullFileName, ref path, strConfigReg);
+            string fileName = "";
+            displayUtils.RemovePathFromFilename(fullFileName, ref fileName, strConfigReg);
 
-            button.Text = path;
+            button.Text = fileName;
         }
 
         public void UpdateCfgBleButton(int deviceNum, List<Device> deviceList, Button button)
         {
             // The BLE button text is built from the device's channel number. The tooltip shows
             // whether the initiator address is used, and the address as hex text.
-            int btnText = deviceList[deviceNum].channelNum;
-            button.Text = sharedAppObjs.GetBleChannelStr(btnText);
+            int channel = deviceList[deviceNum].channelNum;
+            button.Text = sharedAppObjs.GetBleChannelStr(channel);
 
             string initAddr = dataUtils.GetStringFromBytes(deviceList[deviceNum].ble.initAddr);
             string tInfo = "Initiator is " + sharedAppObjs.GetOnOffStr(deviceList[deviceNum].ble.useInitAddr) + " @ 0x" + initAddr;
