@@ -300,7 +300,7 @@ namespace MidaDor
         private void UpdatePortId(int portNumber)
         {
             // Update the label based upon the user input
-            if (portNumber == 17754 /* zigbee*/)
+            if (portNumber == SharedAppObjs.ZepPort /* zigbee*/)
             {
                 lblPortId.Text = sharedAppObjs.GetPortTypeStr(SharedAppObjs.PortType.Zigbee);
             }

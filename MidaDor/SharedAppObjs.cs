@@ -34,7 +34,7 @@ namespace MidaDor
         public const int REGISTERS_DEFAULT_CHANNEL_NUM = 0;
         public const int DISPLAY_ONLY_DEFAULT_CHANNEL_NUM = 0;
 
-        public const int ZipPort = 17754;
+        public const int ZepPort = 17754;
         public const String StartStr = "Start";
         public const String StopStr = "Stop";
         
@@ -1046,16 +1046,15 @@ namespace MidaDor
 
             switch (channel)
             {
-                case 37:
-                    // The channel number in the text comes from the constants, but the case labels
-                    // and hex suffixes are literals. Changing BLE_LOW_CHANNEL_NUM or
-                    // BLE_HIGH_CHANNEL_NUM would leave those parts unchanged.
+                case BLE_LOW_CHANNEL_NUM:
+                    // The hex suffixes are literals. Changing BLE_LOW_CHANNEL_NUM or
+                    // BLE_HIGH_CHANNEL_NUM would leave them unchanged.
                     str = "Channel " + BLE_LOW_CHANNEL_NUM + " - (0x25)";
                     break;
-                case 38:
+                case BLE_LOW_CHANNEL_NUM + 1:
                     str = "Channel " + (BLE_LOW_CHANNEL_NUM + 1) + " - (0x26)";
                     break;
-                case 39:
+                case BLE_HIGH_CHANNEL_NUM:
                     str = "Channel " + BLE_HIGH_CHANNEL_NUM + " - (0x27)";
                     break;
                 default:

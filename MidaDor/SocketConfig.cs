@@ -406,7 +406,7 @@ namespace MidaDor
       {
          // 17754 is the default port shown in the tool tip. Only that exact number is labelled as
          // the Zigbee type; every other value, including ones out of range, is labelled Other.
-         if ( portNumber == 17754 )
+         if ( portNumber == SharedAppObjs.ZepPort )
          {
             lblPortId.Text = sharedAppObjs.GetPortTypeStr( SharedAppObjs.PortType.Zigbee );
          }

@@ -16,7 +16,7 @@ namespace MidaDor
 
         public uint totalPackets;
         public bool utcTime;
-        public int port = 17754;
+        public int port = SharedAppObjs.ZepPort;
         public bool udpPacketMode = true;
         public IPAddress udpAddr = IPAddress.Parse("192.168.1.3");
         public uint maxAutoStopPackets = 100000;      //default stop every 100000 packets

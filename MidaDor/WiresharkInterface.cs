@@ -92,7 +92,7 @@ namespace MidaDor {
         /// <summary>
         /// These defaults are replaced in Init.
         /// </summary>
-        private int port = 17754;
+        private int port = SharedAppObjs.ZepPort;
         private bool udpPacketMode = true;
         private IPAddress udpAddr = IPAddress.Parse("192.168.1.3");
         /// <summary>
@@ -225,7 +225,7 @@ namespace MidaDor {
                 (sockSrvMode == SharedAppObjs.SockSrvMode.STAND_ALONE)) {
                 // Add 32 Bytes For The ZbHeader And Set Packet Size To Accomodate
                 // For The ZbHeader Bytes
-                if ((port == 17754) &&
+                if ((port == SharedAppObjs.ZepPort) &&
                     (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Socket)) ||
                     (((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.Pipe) && (LibpcapInterface.networkLayer == networkLayerIpv4)) ||
                     ((SharedAppObjs.dataOutType == SharedAppObjs.DataOutType.File) && (LibpcapInterface.networkLayer == networkLayerIpv4)))
@@ -299,7 +299,7 @@ namespace MidaDor {
                     (sockSrvMode == SharedAppObjs.SockSrvMode.REMOTE) ||
                     (sockSrvMode == SharedAppObjs.SockSrvMode.STAND_ALONE)) {
                     /* Only Create A ZbHeader For Channel 17754 (ZEP Port) */
-                    if (port == 17754) {
+                    if (port == SharedAppObjs.ZepPort) {
                         /*
                          * Add A ZBHeader When (1) Analyzing In Wireshark Or (2) Creating A Pipe Or File
                          * With The Matching Network Layer.
