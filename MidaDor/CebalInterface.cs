@@ -135,18 +135,16 @@ namespace MidaDor
             cebalManaged.SnifferSetProblemCallback(new SnifferProblemDelegate(SnifferProblem));
 
             // Setup Debug Info Currently Being Used
-            string str1 = "[Device Num = " + device.deviceNum + "]" + Environment.NewLine;
-            string str2 = "[Device Id = " + device.deviceId.ToString("X04") + "]" + Environment.NewLine;
-            string str3 = "[Channel = " + device.channelNum + "]" + Environment.NewLine;
-            string str4 = "[Name = " + device.deviceName.ToString() + "]" + Environment.NewLine;
-            string str5 = "[FwIdRev = " + device.deviceFwIdRev.ToString() + "]" + Environment.NewLine;
-            string str6 = "[Chip = " + device.deviceChip.ToString() + "]" + Environment.NewLine;
-            deviceInfo = str1 + str2 + str3 + str4 + str5 + str6;
+            string devNum = "[Device Num = " + device.deviceNum + "]" + Environment.NewLine;
+            string devId = "[Device Id = " + device.deviceId.ToString("X04") + "]" + Environment.NewLine;
+            string devChan = "[Channel = " + device.channelNum + "]" + Environment.NewLine;
+            string devName = "[Name = " + device.deviceName.ToString() + "]" + Environment.NewLine;
+            string devFwIdRev = "[FwIdRev = " + device.deviceFwIdRev.ToString() + "]" + Environment.NewLine;
+            string devChip = "[Chip = " + device.deviceChip.ToString() + "]" + Environment.NewLine;
+            deviceInfo = devNum + devId + devChan + devName + devFwIdRev + devChip;
 
             // Start The Sniffer
-            bool success = RunCebalSniffer(device);
-
-            return success;
+            return RunCebalSniffer(device);
         }
 
         /// <summary>
@@ -303,8 +301,7 @@ namespace MidaDor
         public bool PauseDevice()
         {
             SharedObjects.log.Write(MsgType.Debug, moduleName, "Pause Device" + Environment.NewLine + debugInfo);
-            bool retVal = PauseCebalDevice(device.deviceNum);
-            return retVal;
+            return PauseCebalDevice(device.deviceNum);
         }
 
         /// <summary>
@@ -405,7 +402,7 @@ namespace MidaDor
                 if (waitForData)
                 {
                     // Caller Waits For The Data
-                    sharedEbInfo = new CebalShared.SharedEbInfo[512];
+                    sharedEbInfo = new CebalShared.SharedEbInfo[CebalShared.MAX_EB_COUNT];
                     // Clearing the callback keeps the worker from also reporting through the
                     // callback in blocking mode.
                     GetEnumEbsStructCallCompleteCallback = null;
@@ -565,8 +562,7 @@ namespace MidaDor
 
         public uint GetDeviceId(int deviceNum)
         {
-            uint retVal = GetCebalDeviceId(deviceNum);
-            return retVal;
+            return GetCebalDeviceId(deviceNum);
         }
         /// <summary>
         /// Returns 0 when the firmware query throws, so 0 means no id was obtained.

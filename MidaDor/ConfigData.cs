@@ -7,7 +7,7 @@ using GaldaRo;
 using Ref = System.Reflection;
 using Gdi = System.Drawing;
 
-using CebalManaged = LansaFen;
+using LansaFen;
 
 namespace MidaDor
 {
@@ -19,7 +19,7 @@ namespace MidaDor
         public const int DefaultMaxZepPacketSize = 127;
         public const PipeFileDeviceTime DefaultPipeFileDeviceTime = PipeFileDeviceTime.Sniffer;
         public const int DefaultId = 0;
-        public const CebalManaged.CebalShared.RadioType DefaultRadio = CebalManaged.CebalShared.RadioType.Registers16_8;
+        public const CebalShared.RadioType DefaultRadio = CebalShared.RadioType.Registers16_8;
         public const int DefaultTime = 32;
         public const bool DefaultRevBits = false;
         public const byte DefaultTrailBytesNoRev = 0;
@@ -44,7 +44,7 @@ namespace MidaDor
         {
             public string name;
             public System.UInt16 id;
-            public CebalManaged.CebalShared.RadioType radioType;
+            public CebalShared.RadioType radioType;
             public System.UInt32 time;
             public bool revBits;
             public byte trailBytesNoRev;
@@ -60,62 +60,62 @@ namespace MidaDor
         /// The name must match a case exactly. On success it returns true. An unknown name shows an
         /// error box, returns false and leaves radioType unchanged.
         /// </summary>
-        public bool GetRadio(string radio, ref CebalManaged.CebalShared.RadioType radioType)
+        public bool GetRadio(string radio, ref CebalShared.RadioType radioType)
         {
-            bool errorExit = true;
+            bool success = true;
             
             switch (radio)
             {
                 case "DisplayOnly":
-                    radioType = CebalManaged.CebalShared.RadioType.DisplayOnly;
+                    radioType = CebalShared.RadioType.DisplayOnly;
                     break;
                 case "Registers8_8":
-                    radioType = CebalManaged.CebalShared.RadioType.Registers8_8;
+                    radioType = CebalShared.RadioType.Registers8_8;
                     break;
                 case "Registers16_8":
-                    radioType = CebalManaged.CebalShared.RadioType.Registers16_8;
+                    radioType = CebalShared.RadioType.Registers16_8;
                     break;
                 case "IE802_15_4__2_4GHz":
-                    radioType = CebalManaged.CebalShared.RadioType.IE802_15_4__2_4GHz;
+                    radioType = CebalShared.RadioType.IE802_15_4__2_4GHz;
                     break;
                 case "BLE":
-                    radioType = CebalManaged.CebalShared.RadioType.BLE;
+                    radioType = CebalShared.RadioType.BLE;
                     break;
                 default:
                     string str = "Cannot Find A Valid Radio Type" + Environment.NewLine
                                     + radio.ToString();
                     MsgBox msgBox = new MsgBox();
                     msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, str, moduleName);
-                    errorExit = false;
+                    success = false;
                     break;
             }
 
-            return errorExit;
+            return success;
         }
         /// <summary>
         /// Register-style and display-only radios use channel 0. 802.15.4 at 2.4 GHz uses channel
         /// 18, within its 11 to 26 range. BLE uses 37, the first advertising channel.
         /// </summary>
-        public int GetDefaultChannel(CebalManaged.CebalShared.RadioType radioType)
+        public int GetDefaultChannel(CebalShared.RadioType radioType)
         {
             int channelNum = 0;
 
             switch (radioType)
             {
-                case CebalManaged.CebalShared.RadioType.DisplayOnly:
-                    channelNum = 0;
+                case CebalShared.RadioType.DisplayOnly:
+                    channelNum = SharedAppObjs.DISPLAY_ONLY_DEFAULT_CHANNEL_NUM;
                     break;
-                case CebalManaged.CebalShared.RadioType.Registers8_8:
-                    channelNum = 0;
+                case CebalShared.RadioType.Registers8_8:
+                    channelNum = SharedAppObjs.REGISTERS_DEFAULT_CHANNEL_NUM;
                     break;
-                case CebalManaged.CebalShared.RadioType.Registers16_8:
-                    channelNum = 0;
+                case CebalShared.RadioType.Registers16_8:
+                    channelNum = SharedAppObjs.REGISTERS_DEFAULT_CHANNEL_NUM;
                     break;
-                case CebalManaged.CebalShared.RadioType.IE802_15_4__2_4GHz:
-                    channelNum = 18;
+                case CebalShared.RadioType.IE802_15_4__2_4GHz:
+                    channelNum = SharedAppObjs.ZB_DEFAULT_CHANNEL_NUM;
                     break;
-                case CebalManaged.CebalShared.RadioType.BLE:
-                    channelNum = 37;
+                case CebalShared.RadioType.BLE:
+                    channelNum = SharedAppObjs.BLE_DEFAULT_CHANNEL_NUM;
                     break;
                 // An unrecognised type warns the user but still returns channel 0.
                 default:

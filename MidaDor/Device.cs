@@ -95,7 +95,7 @@ namespace MidaDor
             device.ble.useInitAddr = false;
             // Six bytes, the size of a BLE device address. It is all zero until set and ignored
             // while useInitAddr is false.
-            device.ble.initAddr = new byte[6];
+            device.ble.initAddr = new byte[CebalShared.INITIATOR_ADDRESS_SIZE];
 
             device.chipData = new ConfigData.ChipData();
             device.chipData.name = String.Empty;

@@ -26,7 +26,7 @@ namespace MidaDor
         /// Static link type shared by all instances. It is read each time the global header is
         /// sent, so a change applies to the next header.
         /// </summary>
-        private static uint _networkLayer = 0xE4;
+        private static uint _networkLayer = (uint)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV4;
         public static uint networkLayer
         {
             get { return _networkLayer; }
@@ -293,9 +293,9 @@ namespace MidaDor
             packetHdr.tsUsec = inPacket.tsUsec;
             // The full length goes into both fields, since packets are never truncated here.
             // Example: 20 bytes gives inclLen = origLen = 20.
-            int temp = inPacket.data.Length;
-            packetHdr.inclLen = (uint)temp;
-            packetHdr.origLen = (uint)temp;
+            int packetLength = inPacket.data.Length;
+            packetHdr.inclLen = (uint)packetLength;
+            packetHdr.origLen = (uint)packetLength;
 
 
             // Copy Header To Byte Array And Write It Out

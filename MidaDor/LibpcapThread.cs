@@ -132,7 +132,7 @@ namespace MidaDor
         /// </summary>
         private bool QueueDataReady()
         {
-            bool errorExit = true;
+            bool success = true;
             Object qData;
             InPacket packetData;
 
@@ -141,14 +141,14 @@ namespace MidaDor
             packetData = default(InPacket);
             qData = packetData;
 
-            errorExit = dataQ.RemoveQHead(ref qData);
-            if (errorExit)
+            success = dataQ.RemoveQHead(ref qData);
+            if (success)
             {
                 packetData = (InPacket)qData;
-                errorExit = SharedAppObjs.libpcap.SendPacket(packetData);
+                success = SharedAppObjs.libpcap.SendPacket(packetData);
             }
 
-            return errorExit;
+            return success;
         }
         public void ClearQueueData()
         {

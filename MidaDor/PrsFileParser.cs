@@ -136,8 +136,7 @@ namespace MidaDor
                             break;
                         }
 
-                        string param = parameter;
-                        if (param.Length > 0)
+                        if (parameter.Length > 0)
                         {
                             switch (paramCount)
                             {

@@ -190,7 +190,7 @@ namespace MidaDor
               break;
             }
 
-            byteIndex += 4; /* Bypass Packet Number */
+            byteIndex += PacketNumberLength; /* Bypass Packet Number */
 
             UInt64 TimestampData = dataUtils.Unload64Bits(dataIn, ref byteIndex, ref missedDataBytes, false); /* Unload Timestamp */
             if (missedDataBytes == true)
@@ -264,7 +264,7 @@ namespace MidaDor
             // The message always holds 8 timestamp bytes and then a length byte (copied for older
             // files, the payload's first byte for newer ones), so a count at or below that limit
             // means an empty payload.
-            if (outMsg.Count <= 8 + versionDependentLength)
+            if (outMsg.Count <= TimestampLength + versionDependentLength)
             {
               nNoMessagesZeroLength++;
               /* Zero Length or Payload Length Messages : Do Nothing - Message Not Required */
@@ -277,8 +277,8 @@ namespace MidaDor
               result = taskData.wsInterface.Send(outMsg.Count, outMsg.ToArray(), ref sendResult);
               if (result == false)
               {
-                String message1 = "Error Sending Data To Wireshark" + Environment.NewLine;
-                msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message1, moduleName);
+                String message = "Error Sending Data To Wireshark" + Environment.NewLine;
+                msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message, moduleName);
                 abortSend = true;
                 break;
               }
@@ -301,13 +301,13 @@ namespace MidaDor
                   && (SharedAppObjs.pipe.GetPipeConnected() == false))
                   {
                     notifyUser.HideForm();
-                    String message1 = "Pipe To Wireshark Is No Longer Open" + Environment.NewLine +
+                    String message = "Pipe To Wireshark Is No Longer Open" + Environment.NewLine +
                                     "Some PSD File Data May Have Been Sent Successfully To Wireshark" + Environment.NewLine + Environment.NewLine +
                                     "Messages Sent #" + messageNum.ToString() + Environment.NewLine +
                                     "Filename: " + taskData.fileName.ToString() + Environment.NewLine +
                                     "Block Size = " + blockLength.ToString() + Environment.NewLine +
                                     "Payload Size = " + taskData.payloadLength.ToString() + Environment.NewLine;
-                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message1, moduleName);
+                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message, moduleName);
                     result = false;
                   }
                   else if ((result == true)
@@ -331,20 +331,20 @@ namespace MidaDor
                     }
 
                     notifyUser.HideForm();
-                    String message1 = "PSD File Sent Successfully" + Environment.NewLine + Environment.NewLine +
+                    String message = "PSD File Sent Successfully" + Environment.NewLine + Environment.NewLine +
                                      "Total Messages = " + messageNum.ToString() + Environment.NewLine +
                                      "Zero Length Messages Not Sent = " + nNoMessagesZeroLength.ToString() + Environment.NewLine +
                                      "Payload Length Exceeding 255 Messages Not Sent = " + nNoMessagesWithPayloadExceeding255.ToString() + Environment.NewLine +
                                      "Filename: " + taskData.fileName.ToString() + Environment.NewLine +
                                      "Block Size = " + blockLength.ToString() + Environment.NewLine +
                                      "Payload Size = " + taskData.payloadLength.ToString() + Environment.NewLine;
-                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Info, message1, moduleName);
+                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Info, message, moduleName);
                   }
                   else
                   {
                     /* If There Is A Block Length Mismatch - Assume A Problem To Be Displayed  */
                     notifyUser.HideForm();
-                    String message1 = "PSD File Data Sent" + Environment.NewLine + Environment.NewLine +
+                    String message = "PSD File Data Sent" + Environment.NewLine + Environment.NewLine +
                                      "There Is An Incomplete Block Of Data Remaining" + Environment.NewLine +
                                      "The Payload Data Length Provided May Be Incorrect" + Environment.NewLine + Environment.NewLine +
                                      "Total Messages = " + messageNum.ToString() + Environment.NewLine +
@@ -353,7 +353,7 @@ namespace MidaDor
                                      "Filename: " + taskData.fileName.ToString() + Environment.NewLine +
                                      "Block Size = " + blockLength.ToString() + Environment.NewLine +
                                      "Payload Size = " + taskData.payloadLength.ToString() + Environment.NewLine;
-                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Warning, message1, moduleName);
+                    msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Warning, message, moduleName);
                     result = false;
                   }
                 }
@@ -364,12 +364,12 @@ namespace MidaDor
         catch (Exception e)
         {
           notifyUser.HideForm();
-          String message1 = "PSD File Processing Error" + Environment.NewLine + Environment.NewLine +
+          String message = "PSD File Processing Error" + Environment.NewLine + Environment.NewLine +
                            e.Message + Environment.NewLine + "Stopped At Data Block #" + messageNum.ToString() + Environment.NewLine +
                            "Filename: " + taskData.fileName.ToString() + Environment.NewLine +
                            "Block Size = " + blockLength.ToString() + Environment.NewLine +
                            "Payload Size = " + taskData.payloadLength.ToString() + Environment.NewLine;
-          msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message1, moduleName);
+          msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message, moduleName);
           result = false;
         }
 
@@ -382,9 +382,9 @@ namespace MidaDor
       }
       catch (Exception e)
       {
-        String message1 = "Task Thread Problem" + Environment.NewLine + "Thread Name = " + taskThread.Name + Environment.NewLine +
+        String message = "Task Thread Problem" + Environment.NewLine + "Thread Name = " + taskThread.Name + Environment.NewLine +
                          e.Message + Environment.NewLine;
-        msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message1, moduleName);
+        msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, message, moduleName);
       }
 
       notifyUser.HideForm();

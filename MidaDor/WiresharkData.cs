@@ -23,7 +23,7 @@ namespace MidaDor
         public uint zbSeqNumber = 1;
         public Mutex zbSeqNumberMutex = new Mutex();
         public Mutex totalPacketsMutex = new Mutex();
-        public int zbMaxZepPacketSize = 127;           //default maximum zigbee data to send in a zep packet; 127 is also a zigbee specification
+        public int zbMaxZepPacketSize = ConfigData.DefaultMaxZepPacketSize;           //default maximum zigbee data to send in a zep packet; 127 is also a zigbee specification
 
         #region Disposal Methods
 

@@ -56,7 +56,7 @@ namespace MidaDor {
         /// fields.
         /// </summary>
         private const int zbHeaderSize = 32;			// Defined by ZBNWP EX Protocol Specification
-        private const uint networkLayerIpv4 = 228;
+        private const uint networkLayerIpv4 = (uint)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV4;
 
         // Raw Message Layout
         public const int TimeLength = 8;
@@ -284,7 +284,7 @@ namespace MidaDor {
 
             UInt64 packetTime = 0;
             int wsDataMsgIndx = 0;
-            int wsDataTimeIndx = 0;
+            int wsDataTimeIndx = TimeStartOffset;
             bool swap = false;
 
             try {
@@ -401,11 +401,10 @@ namespace MidaDor {
                         PsuedoUdpPacket pseudoUdpPacket = new PsuedoUdpPacket();
                         // Source and destination are the same address and port. Make returns null
                         // unless udpAddr is IPv4.
-                        Byte[] udpBuf = pseudoUdpPacket.Make(
+                        wsDataBytes = pseudoUdpPacket.Make(
                             udpAddr, (UInt16)port,
                             udpAddr, (UInt16)port,
                             wsDataBytes);
-                        wsDataBytes = udpBuf;
                     }
                 } else if (sockSrvMode == SharedAppObjs.SockSrvMode.CLIENT) {
                     // No header and no trimming here; the bytes from offset 0 are copied,
