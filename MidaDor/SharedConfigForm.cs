@@ -107,196 +107,196 @@ namespace MidaDor
             switch (position)
             {
                 case 0:
-                    link_layer = 0;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NULL;
                     break;
                 case 1:
-                    link_layer = 1;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ETHERNET;
                     break;
                 case 2:
-                    link_layer = 6;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_TOKEN_RING;
                     break;
                 case 3:
-                    link_layer = 7;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ARCNET_BSD;
                     break;
                 case 4:
-                    link_layer = 8;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SLIP;
                     break;
                 case 5:
-                    link_layer = 9;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP;
                     break;
                 case 6:
-                    link_layer = 10;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FDDI;
                     break;
                 case 7:
-                    link_layer = 50;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_HDLC;
                     break;
                 case 8:
-                    link_layer = 51;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_ETHER;
                     break;
                 case 9:
-                    link_layer = 100;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ATM_RFC1483;
                     break;
                 case 10:
-                    link_layer = 101;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_RAW;
                     break;
                 case 11:
-                    link_layer = 104;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_C_HDLC;
                     break;
                 case 12:
-                    link_layer = 105;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11;
                     break;
                 case 13:
-                    link_layer = 107;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FRELAY;
                     break;
                 case 14:
-                    link_layer = 108;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LOOP;
                     break;
                 case 15:
-                    link_layer = 113;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_SLL;
                     break;
                 case 16:
-                    link_layer = 114;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LTALK;
                     break;
                 case 17:
-                    link_layer = 117;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PFLOG;
                     break;
                 case 18:
-                    link_layer = 119;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PRISM_HEADER;
                     break;
                 case 19:
-                    link_layer = 122;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IP_OVER_FC;
                     break;
                 case 20:
-                    link_layer = 123;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SUNATM;
                     break;
                 case 21:
-                    link_layer = 127;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11_RADIO;
                     break;
                 case 22:
-                    link_layer = 129;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ARCNET_LINUX;
                     break;
                 case 23:
-                    link_layer = 138;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_APPLE_IP_OVER_IEEE1394;
                     break;
                 case 24:
-                    link_layer = 139;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP2_WITH_PHDR;
                     break;
                 case 25:
-                    link_layer = 140;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP2;
                     break;
                 case 26:
-                    link_layer = 141;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP3;
                     break;
                 case 27:
-                    link_layer = 142;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SCCP;
                     break;
                 case 28:
-                    link_layer = 143;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DOCSIS;
                     break;
                 case 29:
-                    link_layer = 144;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_IRDA;
                     break;
                 case 30:
-                    link_layer = 163;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11_RADIO_AVS;
                     break;
                 case 31:
-                    link_layer = 166;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_PPPD;
                     break;
                 case 32:
-                    link_layer = 169;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_GPRS_LLC;
                     break;
                 case 33:
-                    link_layer = 177;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_LAPD;
                     break;
                 case 34:
-                    link_layer = 187;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_BLUETOOTH_HCI_H4;
                     break;
                 case 35:
-                    link_layer = 189;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_USB_LINUX;
                     break;
                 case 36:
-                    link_layer = 192;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPI;
                     break;
                 case 37:
-                    link_layer = 195;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4;
                     break;
                 case 38:
-                    link_layer = 196;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SITA;
                     break;
                 case 39:
-                    link_layer = 197;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ERF;
                     break;
                 case 40:
-                    link_layer = 201;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_BLUETOOTH_HCI_H4_WITH_PHDR;
                     break;
                 case 41:
-                    link_layer = 202;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_AX25_KISS;
                     break;
                 case 42:
-                    link_layer = 203;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LAPD;
                     break;
                 case 43:
-                    link_layer = 204;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_WITH_DIR;
                     break;
                 case 44:
-                    link_layer = 205;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_C_HDLC_WITH_DIR;
                     break;
                 case 45:
-                    link_layer = 206;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FRELAY_WITH_DIR;
                     break;
                 case 46:
-                    link_layer = 209;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPMB_LINUX;
                     break;
                 case 47:
-                    link_layer = 215;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4_NONASK_PHY;
                     break;
                 case 48:
-                    link_layer = 220;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_USB_LINUX_MMAPPED;
                     break;
                 case 49:
-                    link_layer = 224;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FC_2;
                     break;
                 case 50:
-                    link_layer = 225;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FC_2_WITH_FRAME_DELIMS;
                     break;
                 case 51:
-                    link_layer = 226;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPNET;
                     break;
                 case 52:
-                    link_layer = 227;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_CAN_SOCKETCAN;
                     break;
                 case 53:
-                    link_layer = 228;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV4;
                     break;
                 case 54:
-                    link_layer = 229;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV6;
                     break;
                 case 55:
-                    link_layer = 230;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4_NOFCS;
                     break;
                 case 56:
-                    link_layer = 231;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DBUS;
                     break;
                 case 57:
-                    link_layer = 235;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DVB_CI;
                     break;
                 case 58:
-                    link_layer = 236;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MUX27010;
                     break;
                 case 59:
-                    link_layer = 237;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_STANAG_5066_D_PDU;
                     break;
                 case 60:
-                    link_layer = 239;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NFLOG;
                     break;
                 case 61:
-                    link_layer = 240;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NETANALYZER;
                     break;
                 case 62:
-                    link_layer = 241;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NETANALYZER_TRANSPARENT;
                     break;
                 case 63:
-                    link_layer = 242;
+                    link_layer = (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPOIB;
                     break;
                 // Out-of-range positions fall back to the same number as position 0.
                 default:
@@ -316,196 +316,196 @@ namespace MidaDor
             int position = 0;
             switch (linkLayer)
             {
-                case 0:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NULL:
                     position = 0;
                     break;
-                case 1:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ETHERNET:
                     position = 1;
                     break;
-                case 6:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_TOKEN_RING:
                     position = 2;
                     break;
-                case 7:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ARCNET_BSD:
                     position = 3;
                     break;
-                case 8:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SLIP:
                     position = 4;
                     break;
-                case 9:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP:
                     position = 5;
                     break;
-                case 10:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FDDI:
                     position = 6;
                     break;
-                case 50:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_HDLC:
                     position = 7;
                     break;
-                case 51:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_ETHER:
                     position = 8;
                     break;
-                case 100:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ATM_RFC1483:
                     position = 9;
                     break;
-                case 101:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_RAW:
                     position = 10;
                     break;
-                case 104:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_C_HDLC:
                     position = 11;
                     break;
-                case 105:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11:
                     position = 12;
                     break;
-                case 107:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FRELAY:
                     position = 13;
                     break;
-                case 108:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LOOP:
                     position = 14;
                     break;
-                case 113:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_SLL:
                     position = 15;
                     break;
-                case 114:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LTALK:
                     position = 16;
                     break;
-                case 117:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PFLOG:
                     position = 17;
                     break;
-                case 119:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PRISM_HEADER:
                     position = 18;
                     break;
-                case 122:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IP_OVER_FC:
                     position = 19;
                     break;
-                case 123:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SUNATM:
                     position = 20;
                     break;
-                case 127:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11_RADIO:
                     position = 21;
                     break;
-                case 129:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ARCNET_LINUX:
                     position = 22;
                     break;
-                case 138:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_APPLE_IP_OVER_IEEE1394:
                     position = 23;
                     break;
-                case 139:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP2_WITH_PHDR:
                     position = 24;
                     break;
-                case 140:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP2:
                     position = 25;
                     break;
-                case 141:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MTP3:
                     position = 26;
                     break;
-                case 142:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SCCP:
                     position = 27;
                     break;
-                case 143:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DOCSIS:
                     position = 28;
                     break;
-                case 144:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_IRDA:
                     position = 29;
                     break;
-                case 163:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_11_RADIO_AVS:
                     position = 30;
                     break;
-                case 166:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_PPPD:
                     position = 31;
                     break;
-                case 169:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_GPRS_LLC:
                     position = 32;
                     break;
-                case 177:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LINUX_LAPD:
                     position = 33;
                     break;
-                case 187:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_BLUETOOTH_HCI_H4:
                     position = 34;
                     break;
-                case 189:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_USB_LINUX:
                     position = 35;
                     break;
-                case 192:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPI:
                     position = 36;
                     break;
-                case 195:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4:
                     position = 37;
                     break;
-                case 196:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_SITA:
                     position = 38;
                     break;
-                case 197:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_ERF:
                     position = 39;
                     break;
-                case 201:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_BLUETOOTH_HCI_H4_WITH_PHDR:
                     position = 40;
                     break;
-                case 202:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_AX25_KISS:
                     position = 41;
                     break;
-                case 203:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_LAPD:
                     position = 42;
                     break;
-                case 204:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_PPP_WITH_DIR:
                     position = 43;
                     break;
-                case 205:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_C_HDLC_WITH_DIR:
                     position = 44;
                     break;
-                case 206:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FRELAY_WITH_DIR:
                     position = 45;
                     break;
-                case 209:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPMB_LINUX:
                     position = 46;
                     break;
-                case 215:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4_NONASK_PHY:
                     position = 47;
                     break;
-                case 220:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_USB_LINUX_MMAPPED:
                     position = 48;
                     break;
-                case 224:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FC_2:
                     position = 49;
                     break;
-                case 225:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_FC_2_WITH_FRAME_DELIMS:
                     position = 50;
                     break;
-                case 226:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPNET:
                     position = 51;
                     break;
-                case 227:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_CAN_SOCKETCAN:
                     position = 52;
                     break;
-                case 228:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV4:
                     position = 53;
                     break;
-                case 229:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV6:
                     position = 54;
                     break;
-                case 230:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IEEE802_15_4_NOFCS:
                     position = 55;
                     break;
-                case 231:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DBUS:
                     position = 56;
                     break;
-                case 235:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_DVB_CI:
                     position = 57;
                     break;
-                case 236:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_MUX27010:
                     position = 58;
                     break;
-                case 237:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_STANAG_5066_D_PDU:
                     position = 59;
                     break;
-                case 239:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NFLOG:
                     position = 60;
                     break;
-                case 240:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NETANALYZER:
                     position = 61;
                     break;
-                case 241:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_NETANALYZER_TRANSPARENT:
                     position = 62;
                     break;
-                case 242:
+                case (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPOIB:
                     position = 63;
                     break;
                 // Unknown link-layer numbers fall back to the first list entry.
@@ -526,8 +526,8 @@ namespace MidaDor
             // Empty text is allowed, so the user can clear the box while editing.
             if (ip.Length > 0)
             {
-                int temp = Convert.ToInt32(ip, 10);
-                if (temp > 255)
+                int value = Convert.ToInt32(ip, 10);
+                if (value > 255)
                 {
                     string errMsg = "Ip Number Is Out Of Valid Range Of 0 to 255" + System.Environment.NewLine;
                     msgBox.UserMsgBox(SharedObjects.mainWin, MsgBox.MsgTypes.Error, errMsg, moduleName);
