@@ -147,11 +147,10 @@ namespace MidaDor
                 tempDevice.ble = MidaDor.deviceList[deviceNum].ble;
             
                 // BLE Channel
-                int temp = cbBleChannel.SelectedIndex;
                 // Seeded with the stored channel before the ref conversion, so the stored value
                 // stays if the conversion does not assign it.
                 int channelNum = MidaDor.deviceList[deviceNum].channelNum;
-                sharedAppObjs.ConvertBleIndexToChannel(temp, ref channelNum);
+                sharedAppObjs.ConvertBleIndexToChannel(cbBleChannel.SelectedIndex, ref channelNum);
                 // The combo offers channels 37 to 39, which fit in an sbyte.
                 tempDevice.channelNum = (sbyte)channelNum;
 
@@ -194,10 +193,10 @@ namespace MidaDor
                 }
 
             }
-            catch (Exception eMsg)
+            catch (Exception ex)
             {
                 string msg = "Cannot Process User Input" + Environment.NewLine +
-                    eMsg.Message + Environment.NewLine;
+                    ex.Message + Environment.NewLine;
                 msgBox.UserMsgBox(this, MsgBox.MsgTypes.Error, msg, moduleName);
                 noError = false;
             }

@@ -380,8 +380,8 @@ namespace MidaDor
             this.cbLinkLayerName.Name = "cbLinkLayerName";
             this.cbLinkLayerName.Size = new System.Drawing.Size(315, 24);
             this.cbLinkLayerName.TabIndex = 25;
-            this.cbLinkLayerName.SelectedIndexChanged += new System.EventHandler(this.cbLinkLayerNum_SelectedIndexChanged);
-            this.cbLinkLayerName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbLinkLayerNum_Keypress);
+            this.cbLinkLayerName.SelectedIndexChanged += new System.EventHandler(this.cbLinkLayerName_SelectedIndexChanged);
+            this.cbLinkLayerName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbLinkLayerName_Keypress);
             // 
             // lblLinkLayerName
             // 

@@ -115,8 +115,7 @@ namespace MidaDor
                 {
                     // Set the Link Layer Combo box based upon this information
                     int layerValue = Convert.ToInt32(number);
-                    int listCount = sharedConfigForm.GetPositionByLinkLayer(layerValue);
-                    cbLinkLayerName.SelectedIndex = listCount;
+                    cbLinkLayerName.SelectedIndex = sharedConfigForm.GetPositionByLinkLayer(layerValue);
 
                     // Control the UDP Packet User Input
                     CheckUdpPacketInfo(layerValue);
@@ -127,7 +126,7 @@ namespace MidaDor
             }
         }
 
-        private void cbLinkLayerNum_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbLinkLayerName_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Update the Link Layer Number 
             int newLayerNum = sharedConfigForm.GetLinkLayerByPosition(cbLinkLayerName.SelectedIndex);
@@ -142,7 +141,7 @@ namespace MidaDor
             }
         }
 
-        private void cbLinkLayerNum_Keypress(object sender, KeyPressEventArgs e)
+        private void cbLinkLayerName_Keypress(object sender, KeyPressEventArgs e)
         {
             // Every key except Return is consumed, so the link layer can only be chosen from the
             // list.
@@ -202,9 +201,9 @@ namespace MidaDor
                 string workStr = tbPipeName.Text.Trim();
                 if (workStr.Length == 0)
                 {
-                    string msg1 = "The Pipe Name Must Be At Least 1 Byte In Length" + Environment.NewLine;
+                    string msg = "The Pipe Name Must Be At Least 1 Byte In Length" + Environment.NewLine;
                     msgBox.UserMsgBox(GaldaRo.SharedObjects.mainWin, GaldaRo.MsgBox.MsgTypes.Error,
-                                    msg1, moduleName);
+                                    msg, moduleName);
                     validate = false;
                 }
                 else
@@ -218,9 +217,9 @@ namespace MidaDor
                     string layerNum = tbLinkLayerNum.Text.Trim();
                     if (layerNum.Length == 0)
                     {
-                        string msg2 = "The Pipe Layer Number Name Must Be At Least 1 Byte In Length" + Environment.NewLine;
+                        string msg = "The Pipe Layer Number Name Must Be At Least 1 Byte In Length" + Environment.NewLine;
                         msgBox.UserMsgBox(GaldaRo.SharedObjects.mainWin, GaldaRo.MsgBox.MsgTypes.Error,
-                                        msg2, moduleName);
+                                        msg, moduleName);
                         validate = false;
                     }
                     else
@@ -274,11 +273,11 @@ namespace MidaDor
                     }
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                string msg1 = "Cannot Process User Input" + Environment.NewLine + ex1.Message + Environment.NewLine;
+                string msg = "Cannot Process User Input" + Environment.NewLine + ex.Message + Environment.NewLine;
                 msgBox.UserMsgBox(GaldaRo.SharedObjects.mainWin, GaldaRo.MsgBox.MsgTypes.Error,
-                                msg1, moduleName);
+                                msg, moduleName);
                 validate = false;
             }
 
@@ -332,7 +331,7 @@ namespace MidaDor
         {
             // Only link layer 228, the LINKTYPE_IPV4 default, uses the UDP target. For any other
             // layer the IP and port group is disabled, though its stored values are kept.
-            if (layerNumber == 228)
+            if (layerNumber == (int)SharedAppObjs.LinkLayerNum.LINKTYPE_IPV4)
             {
                 ControlUdpUserInput(true);
             }

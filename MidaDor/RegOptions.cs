@@ -87,7 +87,7 @@ namespace MidaDor
         this.gbRegOptions.Controls.Add(this.lblRegOptions);
         this.gbRegOptions.Controls.Add(this.cbSupport154gAuto);
         this.gbRegOptions.Controls.Add(this.lblSupport154gAuto);
-        this.gbRegOptions.Font = new System.Drawing.Font("Verdana", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Regular)), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.gbRegOptions.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.gbRegOptions.Location = new System.Drawing.Point(12, 91);
         this.gbRegOptions.Margin = new System.Windows.Forms.Padding(5);
         this.gbRegOptions.Name = "gbRegOptions";
@@ -110,7 +110,7 @@ namespace MidaDor
         // 
         this.cbSupport154gAuto.Anchor = System.Windows.Forms.AnchorStyles.None;
         this.cbSupport154gAuto.AutoSize = true;
-        this.cbSupport154gAuto.Font = new System.Drawing.Font("Verdana", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Regular)), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.cbSupport154gAuto.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.cbSupport154gAuto.Location = new System.Drawing.Point(237, 33);
         this.cbSupport154gAuto.Margin = new System.Windows.Forms.Padding(4);
         this.cbSupport154gAuto.Name = "cbSupport154gAuto";
@@ -122,7 +122,7 @@ namespace MidaDor
         // 
         this.lblSupport154gAuto.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
         this.lblSupport154gAuto.AutoSize = true;
-        this.lblSupport154gAuto.Font = new System.Drawing.Font("Verdana", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Regular)), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.lblSupport154gAuto.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.lblSupport154gAuto.Location = new System.Drawing.Point(23, 31);
         this.lblSupport154gAuto.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
         this.lblSupport154gAuto.Name = "lblSupport154gAuto";
@@ -133,7 +133,7 @@ namespace MidaDor
         // 
         // btnOk
         // 
-        this.btnOk.Font = new System.Drawing.Font("Verdana", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Regular)), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.btnOk.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.btnOk.Location = new System.Drawing.Point(174, 170);
         this.btnOk.Margin = new System.Windows.Forms.Padding(5);
         this.btnOk.Name = "btnOk";
@@ -148,7 +148,7 @@ namespace MidaDor
         this.gbPrsSettings.Controls.Add(this.lblPrsFile);
         this.gbPrsSettings.Controls.Add(this.lblPrsSettings);
         this.gbPrsSettings.Controls.Add(this.btnSelectPrsFile);
-        this.gbPrsSettings.Font = new System.Drawing.Font("Verdana", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Regular)), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.gbPrsSettings.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.gbPrsSettings.Location = new System.Drawing.Point(12, 12);
         this.gbPrsSettings.Name = "gbPrsSettings";
         this.gbPrsSettings.Size = new System.Drawing.Size(462, 71);

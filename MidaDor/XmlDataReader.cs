@@ -72,7 +72,7 @@ namespace MidaDor {
                 // The range is 255 to 32767 inclusive. For example, 254 or 40000 falls back to
                 // 4096.
                 if ((maxOtaPacketSizeTemp < 255) || (maxOtaPacketSizeTemp > 32767)) {
-                  int defOtaPacketSize = 4096;
+                  int defOtaPacketSize = ConfigData.DefaultMaxOtaPacketSize;
                   retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                    xmlFileName,
                                                                    maxOtaPacketSizeNodeList[0].InnerText.Trim(),
@@ -86,14 +86,14 @@ namespace MidaDor {
                 }
               }
               catch (Exception error) {
-                int defOtaPacketSize = 4096;
+                int defOtaPacketSize = ConfigData.DefaultMaxOtaPacketSize;
                 retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                  xmlFileName,
                                                                  maxOtaPacketSizeNodeList[0].InnerText.Trim(),
                                                                  defOtaPacketSize.ToString(),
                                                                  error.Message,
                                                                  moduleName);
-                ConfigData.maxOtaPacketSize = 4096;
+                ConfigData.maxOtaPacketSize = defOtaPacketSize;
               }
 
               tagName = "Max Zep Packet Size";
@@ -108,7 +108,7 @@ namespace MidaDor {
                   // The range is 127 to 8192 inclusive. Unlike the OTA case, the default equals
                   // the lower bound.
                   if ((maxZepPacketSizeTemp < 127) || (maxZepPacketSizeTemp > 8192)) {
-                    int defZepPacketSize = 127;
+                    int defZepPacketSize = ConfigData.DefaultMaxZepPacketSize;
                     retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                      xmlFileName,
                                                                      maxZepPacketSizeNodeList[0].InnerText.Trim(),
@@ -122,7 +122,7 @@ namespace MidaDor {
                   }
                 }
                 catch (Exception error) {
-                  int defZepPacketSize = 127;
+                  int defZepPacketSize = ConfigData.DefaultMaxZepPacketSize;
                   retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                    xmlFileName,
                                                                    maxZepPacketSizeNodeList[0].InnerText.Trim(),
@@ -154,10 +154,10 @@ namespace MidaDor {
                         retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                          xmlFileName,
                                                                          pipeFileDeviceTimeNodeList[0].InnerText.Trim(),
-                                                                         ConfigData.PipeFileDeviceTime.Sniffer.ToString(),
+                                                                         ConfigData.DefaultPipeFileDeviceTime.ToString(),
                                                                          null,
                                                                          moduleName);
-                        ConfigData.pipeFileDeviceTime = ConfigData.PipeFileDeviceTime.Sniffer;
+                        ConfigData.pipeFileDeviceTime = ConfigData.DefaultPipeFileDeviceTime;
                         break;
                     }
                   }
@@ -165,10 +165,10 @@ namespace MidaDor {
                     retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                      xmlFileName,
                                                                      pipeFileDeviceTimeNodeList[0].InnerText.Trim(),
-                                                                     ConfigData.PipeFileDeviceTime.Sniffer.ToString(),
+                                                                     ConfigData.DefaultPipeFileDeviceTime.ToString(),
                                                                      error.Message,
                                                                      moduleName);
-                    ConfigData.pipeFileDeviceTime = ConfigData.PipeFileDeviceTime.Sniffer;
+                    ConfigData.pipeFileDeviceTime = ConfigData.DefaultPipeFileDeviceTime;
                   }
 
                   // The descendant axis from the root finds chip_set_data elements at any depth.
@@ -212,14 +212,14 @@ namespace MidaDor {
                           chipData.id = Convert.ToUInt16(idStr, 16);
                         }
                         catch (Exception error) {
-                          int defId = 0x0000;
+                          int defId = ConfigData.DefaultId;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            idNodeList[i].InnerText.Trim(),
                                                                            defId.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.id = 0x0000;
+                          chipData.id = ConfigData.DefaultId;
                         }
 
                         tagName = "Radio";
@@ -227,25 +227,25 @@ namespace MidaDor {
                           // GetRadio writes radioType through ref, and a false return means the
                           // text was not recognised.
                           if (!localConfigData.GetRadio(radioNodeList[i].InnerText.Trim(), ref chipData.radioType)) {
-                            CebalShared.RadioType defRadioType = CebalShared.RadioType.Registers16_8;
+                            CebalShared.RadioType defRadioType = ConfigData.DefaultRadio;
                             retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                              xmlFileName,
                                                                              radioNodeList[i].InnerText.Trim(),
                                                                              defRadioType.ToString(),
                                                                              null,
                                                                              moduleName);
-                            chipData.radioType = CebalShared.RadioType.Registers16_8;
+                            chipData.radioType = ConfigData.DefaultRadio;
                           }
                         }
                         catch (Exception error) {
-                          CebalShared.RadioType defRadioType = CebalShared.RadioType.Registers16_8;
+                          CebalShared.RadioType defRadioType = ConfigData.DefaultRadio;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            radioNodeList[i].InnerText.Trim(),
                                                                            defRadioType.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.radioType = CebalShared.RadioType.Registers16_8;
+                          chipData.radioType = ConfigData.DefaultRadio;
                         }
 
                         tagName = "Time";
@@ -255,14 +255,14 @@ namespace MidaDor {
                           chipData.time = Convert.ToUInt32(timeNodeList[i].InnerText.Trim());
                         }
                         catch (Exception error) {
-                          uint defTimeVal = 32;
+                          uint defTimeVal = ConfigData.DefaultTime;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            timeNodeList[i].InnerText.Trim(),
                                                                            defTimeVal.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.time = 32;
+                          chipData.time = ConfigData.DefaultTime;
                         }
 
                         tagName = "Reverse Data Byte Bits";
@@ -278,26 +278,26 @@ namespace MidaDor {
                               chipData.revBits = false;
                               break;
                             default:
-                              bool defRevBits = false;
+                              bool defRevBits = ConfigData.DefaultRevBits;
                               retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                                xmlFileName,
                                                                                rbitNodeList[i].InnerText.Trim(),
                                                                                defRevBits.ToString(),
                                                                                null,
                                                                                moduleName);
-                              chipData.revBits = false;
+                              chipData.revBits = ConfigData.DefaultRevBits;
                               break;
                           }
                         }
                         catch (Exception error) {
-                          bool defRevBits = false;
+                          bool defRevBits = ConfigData.DefaultRevBits;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            rbitNodeList[i].InnerText.Trim(),
                                                                            defRevBits.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.revBits = false;
+                          chipData.revBits = ConfigData.DefaultRevBits;
                         }
 
                         tagName = "Trailing Bytes Not To Reverse";
@@ -307,14 +307,14 @@ namespace MidaDor {
                           chipData.trailBytesNoRev = Convert.ToByte(tbnrNodeList[i].InnerText.Trim());
                         }
                         catch (Exception error) {
-                          byte defTrailBytesNoRev = 0;
+                          byte defTrailBytesNoRev = ConfigData.DefaultTrailBytesNoRev;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            tbnrNodeList[i].InnerText.Trim(),
                                                                            defTrailBytesNoRev.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.trailBytesNoRev = 0x00;
+                          chipData.trailBytesNoRev = ConfigData.DefaultTrailBytesNoRev;
                         }
 
                         tagName = "Leading Bytes";
@@ -322,14 +322,14 @@ namespace MidaDor {
                           chipData.trimLeadBytes = Convert.ToByte(tlbNodeList[i].InnerText.Trim());
                         }
                         catch (Exception error) {
-                          byte defTrimLeadBytes = 0;
+                          byte defTrimLeadBytes = ConfigData.DefaultLeadingBytes;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            tlbNodeList[i].InnerText.Trim(),
                                                                            defTrimLeadBytes.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.trimLeadBytes = 0x00;
+                          chipData.trimLeadBytes = ConfigData.DefaultLeadingBytes;
                         }
 
                         tagName = "Trailing Bytes";
@@ -337,14 +337,14 @@ namespace MidaDor {
                           chipData.trimTrailBytes = Convert.ToByte(ttbNodeList[i].InnerText.Trim());
                         }
                         catch (Exception error) {
-                          byte defTrimTrailBytes = 0;
+                          byte defTrimTrailBytes = ConfigData.DefaultTrailingBytes;
                           retVal = xmlDataReaderUtils.InvalidTagValueFound(tagName,
                                                                            xmlFileName,
                                                                            ttbNodeList[i].InnerText.Trim(),
                                                                            defTrimTrailBytes.ToString(),
                                                                            error.Message,
                                                                            moduleName);
-                          chipData.trimTrailBytes = 0x00;
+                          chipData.trimTrailBytes = ConfigData.DefaultTrailingBytes;
                         }
 
                         tagName = "Desc";
